@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class FacebookImage
+{
+	public string uid;
+
+	public Texture mainTexture;
+
+	public FacebookImage(string id, Texture m)
+	{
+		uid = id;
+
+		mainTexture = m;
+	}
+}
