@@ -12,7 +12,7 @@ public class ColorCatBomb : Gem {
 		isDestroy = false;
 
 		// Create Gem
-		_gemGameObject = Instantiate(GemStatic.catPrefab, position, rotation) as GameObject;
+		_gemGameObject = Object.Instantiate(GemStatic.catPrefab, position, rotation) as GameObject;
 		_gemGameObject.transform.parent = parent.transform;
        _gemController = _gemGameObject.GetComponent<GemController>();
 		
@@ -164,7 +164,7 @@ public class ColorCatBomb : Gem {
 		// No null check here, unlike the cat classes, so the block must still be linked.
 		_gemController.currentBlock.GemDestroy();
 		
-		Destroy(_gemGameObject);
+		Object.Destroy(_gemGameObject);
 	}
 	
 	public override void OnClick() {

@@ -12,7 +12,7 @@ public class RedCatBomb : Gem {
 		isDestroy = false;
 
 		// Create Gem
-		_gemGameObject = Instantiate(GemStatic.catPrefab, position, rotation) as GameObject;
+		_gemGameObject = Object.Instantiate(GemStatic.catPrefab, position, rotation) as GameObject;
 		_gemGameObject.transform.parent = parent.transform;
        _gemController = _gemGameObject.GetComponent<GemController>();
 		
@@ -67,7 +67,7 @@ public class RedCatBomb : Gem {
 			_gemController.currentBlock.GetGem(cb);
 			cb.currentBlock = _gemController.currentBlock;			
 			
-			Destroy(_gemGameObject);
+			Object.Destroy(_gemGameObject);
 			
 		} else if (is4) {
 			
@@ -83,7 +83,7 @@ public class RedCatBomb : Gem {
 			
 			GemStatic.gemDestroyer.AddUpdateList(rc_b);
 			
-			Destroy(_gemGameObject);
+			Object.Destroy(_gemGameObject);
 			
 		} else {
 			
@@ -93,7 +93,7 @@ public class RedCatBomb : Gem {
 				_gemController.currentBlock.GemDestroy();
 			}			
 			
-			Destroy(_gemGameObject);
+			Object.Destroy(_gemGameObject);
 		}
 		
 	}

@@ -43,7 +43,7 @@ public class FriendScore : Score {
 	public override void CreateGameObject()
 	{
 		hasGameObject = true;
-		gameObject = Instantiate(Resources.Load("Score/ScoreObject")) as GameObject;
+		gameObject = Object.Instantiate(Resources.Load("Score/ScoreObject")) as GameObject;
 		nameLabel 			= gameObject.transform.Find("NameLabel").GetComponent<UILabel>();
 		scoreLabel 			= gameObject.transform.Find("ScorePointLabel").GetComponent<UILabel>();
 		picture				= gameObject.transform.Find("Picture").GetComponent<FacebookImageController>();
@@ -84,7 +84,7 @@ public class GlobalScore : Score {
 	public override void CreateGameObject()
 	{
 		hasGameObject = true;
-		gameObject = Instantiate(Resources.Load("Score/GlobalScoreObject")) as GameObject;
+		gameObject = Object.Instantiate(Resources.Load("Score/GlobalScoreObject")) as GameObject;
 		nameLabel 			= gameObject.transform.Find("NameLabel").GetComponent<UILabel>();
 		scoreLabel 			= gameObject.transform.Find("ScorePointLabel").GetComponent<UILabel>();
 		picture				= gameObject.transform.Find("Picture").GetComponent<FacebookImageController>();
@@ -121,7 +121,7 @@ public class ChallengeScore : Score {
 	public override void CreateGameObject()
 	{
 		hasGameObject = true;
-		gameObject = Instantiate(Resources.Load("Score/ChallengeScoreObject")) as GameObject;
+		gameObject = Object.Instantiate(Resources.Load("Score/ChallengeScoreObject")) as GameObject;
 		scoreLabel 			= gameObject.transform.Find("ScorePointLabel").GetComponent<UILabel>();
 		picture				= gameObject.transform.Find("Picture").GetComponent<FacebookImageController>();
 		SetScore();

@@ -504,7 +504,7 @@ public class Socket
 		}
 	}
 	
-	public static void RequestGetInfo (SocketCallback onRequestCompleted) {
+	public static void RequestGetInfo (SocketCallback onRequestCompleted = null) {
 		if(PlayerManager.identifierType==IdentifierType.Facebook)
 		{
 			string publicKey=socketConnection.publicKey;
@@ -522,7 +522,7 @@ public class Socket
 		}
 	}
 	
-	public static void RequestPlayGame (int coin, int diamond, string boosterList, bool isPlayBonusPowerup, SocketCallback onRequestCompleted) {
+	public static void RequestPlayGame (int coin, int diamond, string boosterList, bool isPlayBonusPowerup, SocketCallback onRequestCompleted = null) {
 		if(PlayerManager.identifierType==IdentifierType.Facebook)
 		{
 			string publicKey=socketConnection.publicKey;
@@ -558,7 +558,7 @@ public class Socket
 		}
 	}
 	
-	public static void RequestSendScore (int score, int coin, int diamond, int exp, SocketCallback onRequestCompleted) {
+	public static void RequestSendScore (int score, int coin, int diamond, int exp, SocketCallback onRequestCompleted = null) {
 		if(PlayerManager.identifierType==IdentifierType.Facebook)
 		{
 			string publicKey=socketConnection.publicKey;
@@ -585,7 +585,7 @@ public class Socket
 		Dravetia.GameCenter.ReportScore(AppName.Replace(" ","").ToLower(),score);
 	}
 	
-	public static void RequestGetRequestList (SocketCallback onRequestCompleted) {
+	public static void RequestGetRequestList (SocketCallback onRequestCompleted = null) {
 		if(PlayerManager.identifierType==IdentifierType.Facebook)
 		{
 			if(onRequestCompleted!=null)

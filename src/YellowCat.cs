@@ -12,7 +12,7 @@ public class YellowCat : Gem {
 		isDestroy = false;
 
 		// Create Gem
-		_gemGameObject = Instantiate(GemStatic.catPrefab, position, rotation) as GameObject;
+		_gemGameObject = Object.Instantiate(GemStatic.catPrefab, position, rotation) as GameObject;
 		_gemGameObject.transform.parent = parent.transform;
        _gemController = _gemGameObject.GetComponent<GemController>();
 		
@@ -66,7 +66,7 @@ public class YellowCat : Gem {
 			_gemController.currentBlock.GetGem(cb);
 			cb.currentBlock = _gemController.currentBlock;
 			
-			Destroy(_gemGameObject);
+			Object.Destroy(_gemGameObject);
 			
 		} else if (is4) {
 			
@@ -80,7 +80,7 @@ public class YellowCat : Gem {
 			
 			GemStatic.gemDestroyer.AddUpdateList(yc_b);
 			
-			Destroy(_gemGameObject);
+			Object.Destroy(_gemGameObject);
 			
 			
 		} else {
@@ -90,7 +90,7 @@ public class YellowCat : Gem {
 				_gemController.currentBlock.GemDestroy();
 			}			
 			
-			Destroy(_gemGameObject);
+			Object.Destroy(_gemGameObject);
 		}
 
 	}

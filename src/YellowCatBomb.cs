@@ -11,7 +11,7 @@ public class YellowCatBomb : Gem {
 		isDestroy = false;
 
 		// Create Gem
-		_gemGameObject = Instantiate(GemStatic.catPrefab, position, rotation) as GameObject;
+		_gemGameObject = Object.Instantiate(GemStatic.catPrefab, position, rotation) as GameObject;
 		_gemGameObject.transform.parent = parent.transform;
        _gemController = _gemGameObject.GetComponent<GemController>();
 		
@@ -64,7 +64,7 @@ public class YellowCatBomb : Gem {
 			_gemController.currentBlock.GetGem(cb);
 			cb.currentBlock = _gemController.currentBlock;
 			
-			Destroy(_gemGameObject);
+			Object.Destroy(_gemGameObject);
 			
 		} else if (is4) {
 			
@@ -78,7 +78,7 @@ public class YellowCatBomb : Gem {
 			
 			GemStatic.gemDestroyer.AddUpdateList(yc_b);
 			
-			Destroy(_gemGameObject);
+			Object.Destroy(_gemGameObject);
 			
 			
 		} else {
@@ -88,7 +88,7 @@ public class YellowCatBomb : Gem {
 				_gemController.currentBlock.GemDestroy();
 			}			
 			
-			Destroy(_gemGameObject);
+			Object.Destroy(_gemGameObject);
 		}
 
 	}

@@ -1,4 +1,3 @@
-using FB;
 using UnityEngine;
 
 namespace Facebook
@@ -7,7 +6,7 @@ namespace Facebook
     /// Uses the iOS implementation of the Facebook interface, reusing an existing component or
     /// adding one.
     /// </summary>
-    public class IOSFacebookLoader : CompiledFacebookLoader
+    public class IOSFacebookLoader : FB.CompiledFacebookLoader
     {
         protected override IFacebook fb
         {

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// Runs the scene and carries out the start's commands: wait, click, tap, key, pause, resume, gui, show, quit.
+/// </summary>
+public class Runner {
+
+	public bool isQuit { get { return Host.QuitRequested; } }
+
+	public Runner(string prefsFile, int seed, string scene) {
+		Host.Reset();
+		Host.PrefsFile = prefsFile;
+		Host.Seed(seed);
+		Host.SetScreen(Scenes.ScreenWidth, Scenes.ScreenHeight);
+		Host.SceneLoader = Scenes.Load;
+		Scenes.Load(scene);
+		Host.Frame();
+	}
+
+	/// <summary>Carries out one command line; returns what it printed for `show`, else an empty string.</summary>
+	public string Execute(string line) {
+		string[] words = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) {
+			return string.Empty;
+		}
+		string arg = words.Length > 1 ? words[1].Trim() : string.Empty;
+		switch (words[0]) {
+		case "wait":
+			Host.Run(float.Parse(arg, CultureInfo.InvariantCulture));
+			break;
+		case "click":
+			Click(arg);
+			break;
+		case "tap":
+			string[] cell = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			Tap(int.Parse(cell[0]), int.Parse(cell[1]));
+			break;
+		case "key":
+			Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+			Host.Frame();
+			Host.Frame();
+			break;
+		case "pause":
+			Host.ApplicationPause(true);
+			Host.Frame();
+			break;
+		case "resume":
+			Host.ApplicationPause(false);
+			Host.Frame();
+			break;
+		case "gui":
+			if (!Host.PressGui(arg)) {
+				Host.Output("no GUI button " + arg);
+			}
+			Host.Frame();
+			break;
+		case "show":
+			string shown = Show();
+			Host.Output(shown);
+			return shown;
+		case "quit":
+			Host.QuitRequested = true;
+			break;
+		default:
+			Host.Output("unknown command " + words[0]);
+			break;
+		}
+		return string.Empty;
+	}
+
+	/// <summary>What NGUI's UICamera does for a tap on the object: OnPress(true), OnPress(false), OnClick.</summary>
+	public void Click(string path) {
+		GameObject target = Find(path);
+		if (target == null) {
+			Host.Output("nothing active named " + path);
+			return;
+		}
+		Collider collider = target.GetComponent<Collider>();
+		if (collider == null || !collider.enabled) {
+			Host.Output(path + " takes no click");
+			return;
+		}
+		target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		Host.Frame();
+	}
+
+	/// <summary>A touch on the board cat in that cell, fed to Input for one frame.</summary>
+	public void Tap(int row, int column) {
+		GameObject cat = BoardCat(row, column);
+		if (cat == null) {
+			Host.Output("no cat at " + row + " " + column);
+			return;
+		}
+		Vector3 point = Camera.main.WorldToScreenPoint(cat.transform.position);
+		Host.Touch(new Vector2(point.x, point.y));
+		Host.Frame();
+	}
+
+	/// <summary>The active object with that name, or whose path from a root ends with that path.</summary>
+	public static GameObject Find(string path) {
+		foreach (GameObject go in ActiveObjects()) {
+			if (go.name == path || PathOf(go).EndsWith("/" + path) || PathOf(go) == path) {
+				return go;
+			}
+		}
+		return null;
+	}
+
+	public static GameObject BoardCat(int row, int column) {
+		GameObject board = GameObject.Find("Board");
+		if (board == null) {
+			return null;
+		}
+		string prefix = "[" + row + "," + column + "]";
+		foreach (GameObject go in ActiveObjects()) {
+			if (go.name.StartsWith(prefix) && go.GetComponent<GemController>() != null) {
+				return go;
+			}
+		}
+		return null;
+	}
+
+	public static IEnumerable<GameObject> ActiveObjects() {
+		foreach (GameObject root in Host.Roots().ToList()) {
+			foreach (GameObject go in Walk(root)) {
+				yield return go;
+			}
+		}
+	}
+
+	static IEnumerable<GameObject> Walk(GameObject go) {
+		if (go == null || !go.activeInHierarchy) {
+			yield break;
+		}
+		yield return go;
+		foreach (Transform child in go.transform) {
+			foreach (GameObject inner in Walk(child.gameObject)) {
+				yield return inner;
+			}
+		}
+	}
+
+	public static string PathOf(GameObject go) {
+		string path = go.name;
+		for (Transform t = go.transform.parent; t != null; t = t.parent) {
+			path = t.name + "/" + path;
+		}
+		return path;
+	}
+
+	/// <summary>
+	/// What a player would see: each active panel under the UI root with the text of its active labels, the
+	/// board and the hand cat while the board is shown, the OnGUI buttons.
+	/// </summary>
+	public static string Show() {
+		StringBuilder text = new StringBuilder();
+		GameObject ui = GameObject.Find(Scenes.UiRootName);
+		if (ui != null) {
+			foreach (Transform panel in ui.transform) {
+				if (!panel.gameObject.activeInHierarchy) {
+					continue;
+				}
+				text.Append("[").Append(panel.name).Append("]\n");
+				foreach (GameObject go in Walk(panel.gameObject)) {
+					UILabel label = go.GetComponent<UILabel>();
+					if (label != null && !string.IsNullOrEmpty(label.text)) {
+						text.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " | ")).Append("\n");
+					}
+				}
+			}
+		}
+		GameObject board = GameObject.Find("Board");
+		if (board != null && GemStatic.boardController != null && board.transform.position.y > -1000 && BoardCat(0, 0) != null) {
+			text.Append("[Board]\n");
+			for (int row = 0; row < 7; row++) {
+				text.Append("  ");
+				for (int column = 0; column < 7; column++) {
+					GameObject cat = BoardCat(row, column);
+					text.Append(cat == null ? "." : CatLetter(cat.name)).Append(column < 6 ? " " : "\n");
+				}
+			}
+			Gem hand = GemStatic.player == null ? null : (Gem)typeof(Player).GetField("playerGem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GemStatic.player);
+			if (hand != null && hand.gameObject != null) {
+				text.Append("  hand: ").Append(CatLetter(hand.gameObject.name)).Append("\n");
+			}
+		}
+		Host.PressGui(null);
+		if (Host.GuiButtons.Count > 0) {
+			text.Append("[GUI]\n");
+			foreach (string label in Host.GuiButtons) {
+				text.Append("  ").Append(label).Append("\n");
+			}
+		}
+		return text.ToString().TrimEnd('\n');
+	}
+
+	/// <summary>A letter for a cat's name: G B R W Y for the colours, lower case for a bomb, C for the colour cat.</summary>
+	static string CatLetter(string name) {
+		if (name.Contains("Color")) {
+			return "C";
+		}
+		foreach (string colour in new[] { "Green", "Blue", "Red", "White", "Yellow" }) {
+			if (name.Contains(colour)) {
+				string letter = colour.Substring(0, 1);
+				return name.Contains("Bomb") ? letter.ToLower() : letter;
+			}
+		}
+		return "?";
+	}
+}

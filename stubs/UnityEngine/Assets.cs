@@ -1,0 +1,63 @@
+// Stand-ins for UnityEngine's asset types (Texture, Texture2D, AudioClip, TextAsset, Shader):
+// named placeholders with no pixels or samples.
+namespace UnityEngine {
+	public class Texture : Object {
+		public Texture() {
+		}
+
+		public Texture(string name) {
+			this.name = name;
+		}
+
+		public virtual int width { get; set; }
+		public virtual int height { get; set; }
+	}
+
+	public class Texture2D : Texture {
+		public Texture2D(int width, int height) {
+			this.width = width;
+			this.height = height;
+		}
+
+		public Texture2D(string name) : base(name) {
+		}
+	}
+
+	public class AudioClip : Object {
+		public AudioClip() {
+		}
+
+		public AudioClip(string name) {
+			this.name = name;
+		}
+	}
+
+	public class TextAsset : Object {
+		string content;
+
+		public TextAsset() : this("") {
+		}
+
+		public TextAsset(string text) {
+			content = text ?? "";
+		}
+
+		public TextAsset(string name, string text) : this(text) {
+			this.name = name;
+		}
+
+		public string text {
+			get { return content; }
+		}
+	}
+
+	public class Shader : Object {
+		public Shader(string name) {
+			this.name = name;
+		}
+
+		public static Shader Find(string name) {
+			return new Shader(name);
+		}
+	}
+}

@@ -1,0 +1,28 @@
+// Stand-ins for UnityEngine's script attributes; SerializeField marks a private field that
+// Instantiate copies.
+using System;
+
+namespace UnityEngine {
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute {
+		public Type m_Type0;
+
+		public RequireComponent(Type requiredComponent) {
+			m_Type0 = requiredComponent;
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class AddComponentMenu : Attribute {
+		public AddComponentMenu(string menuName) {
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class SerializeField : Attribute {
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute {
+	}
+}

@@ -1,0 +1,43 @@
+// Stand-in for UnityEngine.AudioSource: keeps clip, volume, loop and a playing flag; makes no sound.
+namespace UnityEngine {
+	public class AudioSource : Behaviour {
+		AudioClip sourceClip;
+		float sourceVolume = 1f;
+		bool sourceLoop;
+		bool playing;
+
+		public AudioClip clip {
+			get { return sourceClip; }
+			set { sourceClip = value; }
+		}
+
+		public float volume {
+			get { return sourceVolume; }
+			set { sourceVolume = Mathf.Clamp01(value); }
+		}
+
+		public bool loop {
+			get { return sourceLoop; }
+			set { sourceLoop = value; }
+		}
+
+		public bool isPlaying {
+			get { return playing; }
+		}
+
+		public void Play() {
+			playing = true;
+		}
+
+		public void Stop() {
+			playing = false;
+		}
+
+		public void Pause() {
+			playing = false;
+		}
+
+		public void PlayOneShot(AudioClip clip) {
+		}
+	}
+}

@@ -1,0 +1,140 @@
+// Stand-in for UnityEngine.GameObject: a named node holding components (the first is its Transform),
+// with its own active flag; activation, messages and lookups are carried out by the Engine.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine {
+	public sealed class GameObject : Object {
+		internal readonly List<Component> components = new List<Component>();
+		internal bool selfActive = true;
+		internal bool isAsset;        // registered as a resource / being built by Instantiate: not in the scene
+		internal bool keepOnLoad;     // DontDestroyOnLoad
+		internal Transform tf;
+
+		public GameObject() : this("New Game Object") {
+		}
+
+		public GameObject(string name) {
+			this.name = name;
+			tf = new Transform();
+			tf.go = this;
+			components.Add(tf);
+			Engine.Register(this);
+		}
+
+		internal GameObject(string name, bool building) {
+			this.name = name;
+			isAsset = building;
+			tf = new Transform();
+			tf.go = this;
+			components.Add(tf);
+			Engine.Register(this);
+		}
+
+		public Transform transform {
+			get { return tf; }
+		}
+
+		public int layer { get; set; }
+
+		public bool activeSelf {
+			get { return selfActive; }
+		}
+
+		public bool activeInHierarchy {
+			get {
+				if (!selfActive || isAsset || destroyed) {
+					return false;
+				}
+				Transform p = tf.parentTf;
+				return p == null || p.go.activeInHierarchy;
+			}
+		}
+
+		// Unity 4's old property: reads as active in hierarchy, writes as SetActive.
+		public bool active {
+			get { return activeInHierarchy; }
+			set { SetActive(value); }
+		}
+
+		public void SetActive(bool value) {
+			if (selfActive == value) {
+				return;
+			}
+			bool was = activeInHierarchy;
+			selfActive = value;
+			Engine.ActiveChanged(this, was);
+		}
+
+		public T GetComponent<T>() where T : Component {
+			return (T)GetComponent(typeof(T));
+		}
+
+		public Component GetComponent(Type type) {
+			foreach (Component c in components) {
+				if (type.IsInstanceOfType(c) && !c.destroyed) {
+					return c;
+				}
+			}
+			return null;
+		}
+
+		public Component GetComponent(string type) {
+			foreach (Component c in components) {
+				if (c.GetType().Name == type && !c.destroyed) {
+					return c;
+				}
+			}
+			return null;
+		}
+
+		public T GetComponentInChildren<T>() where T : Component {
+			return (T)GetComponentInChildren(typeof(T));
+		}
+
+		public Component GetComponentInChildren(Type type) {
+			if (!activeInHierarchy) {
+				return null;
+			}
+			Component c = GetComponent(type);
+			if (c != null) {
+				return c;
+			}
+			foreach (Transform child in tf.children) {
+				c = child.go.GetComponentInChildren(type);
+				if (c != null) {
+					return c;
+				}
+			}
+			return null;
+		}
+
+		public T AddComponent<T>() where T : Component {
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type componentType) {
+			return Engine.AddComponent(this, componentType);
+		}
+
+		public void SendMessage(string methodName) {
+			Engine.SendMessage(this, methodName, false, null, SendMessageOptions.RequireReceiver);
+		}
+
+		public void SendMessage(string methodName, object value) {
+			Engine.SendMessage(this, methodName, true, value, SendMessageOptions.RequireReceiver);
+		}
+
+		public void SendMessage(string methodName, SendMessageOptions options) {
+			Engine.SendMessage(this, methodName, false, null, options);
+		}
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options) {
+			Engine.SendMessage(this, methodName, true, value, options);
+		}
+
+		public static GameObject Find(string name) {
+			return Engine.Find(name);
+		}
+	}
+}
