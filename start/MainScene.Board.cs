@@ -23,6 +23,6 @@ public partial class MainScene {
 		GameObject bot = SceneBuilder.Child(gc.boardPlayPanel, "Bot");
 		SceneBuilder.Add<BotController>(bot);
 		play.bot = bot;
-		SceneBuilder.Add<FacebookImageIndex>(SceneBuilder.Child(ui, "Facebook2"));
+		SceneBuilder.Add<FacebookImageIndex>(b.Root("Facebook2"));
 	}
 }

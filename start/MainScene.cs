@@ -54,6 +54,7 @@ public partial class MainScene {
 		BuildLaunch();
 		BuildBoard();
 		BuildTutorial();
+		BuildServices();
 
 		SceneBuilder.Set(gemStatic, "boardPublic", board);
 		SceneBuilder.Set(gemStatic, "playerObjPublic", player);
@@ -142,9 +143,7 @@ public partial class MainScene {
 		profile.diamondLabel = SceneBuilder.Add<NumberLabel>(SceneBuilder.Child(stat, "diamondLabel")).gameObject;
 		HeartController hearts = gameControllerObj.GetComponent<HeartController>();
 		for (int i = 1; i <= 5; i++) {
-			GameObject heart = SceneBuilder.Child(stat, "heart1_" + i);
-			SceneBuilder.Add<HeartNode>(heart);
-			SceneBuilder.Set(hearts, "heart1_" + i, heart);
+			SceneBuilder.Set(hearts, "heart1_" + i, SceneBuilder.Add<HeartNode>(SceneBuilder.Child(stat, "heart1_" + i)).gameObject);
 		}
 		hearts.heartLabel1 = SceneBuilder.Label(stat, "heartLabel1").gameObject;
 		hearts.heartTimer1 = SceneBuilder.Label(stat, "heartTimer1").gameObject;
@@ -162,5 +161,60 @@ public partial class MainScene {
 		SceneBuilder.Add<HowToPlayButton>(SceneBuilder.Button(menu, "HowToPlayButton"));
 		gc.rewardButton = SceneBuilder.Child(menu, "RewardButton");
 		SceneBuilder.Add<RewardButtonController>(gc.rewardButton);
+
+		// The rankings: friends' and global lists with their tabs and the weekly countdown.
+		LeaderboardController board = SceneBuilder.Add<LeaderboardController>(SceneBuilder.Child(menu, "Leaderboard"));
+		board.friendList = SceneBuilder.Child(board.gameObject, "friendList");
+		board.globalList = SceneBuilder.Child(board.gameObject, "globalList");
+		serverRequest.friendListController = SceneBuilder.Add<FriendListController>(board.friendList).gameObject;
+		serverRequest.globalListController = SceneBuilder.Add<GlobalListController>(board.globalList).gameObject;
+		board.friendButton = Tab(board.gameObject, "FriendTab", typeof(UpdateFriendScore));
+		board.globalButton = Tab(board.gameObject, "GlobalTab", typeof(UpdateGlobalScore));
+		// The countdown runs from the first frame, so it sits on an object that is always active.
+		board.serverTimer = serverRequest.weekTime = SceneBuilder.Add<ServerTimer>(SceneBuilder.Child(gameControllerObj, "weekTime")).gameObject;
+		foreach (string path in new[] { "Score/ScoreObject", "Score/GlobalScoreObject", "Score/ChallengeScoreObject" }) {
+			ScoreRow(b.Prefab(path.Substring(6), path));
+		}
+		foreach (string path in new[] { "Score/FreeLiveObject", "Score/InviteFriendObject", "Score/ZZZZZloginFacebook" }) {
+			b.Prefab(path.Substring(6), path);
+		}
+	}
+
+	/// <summary>The ad placements, the ad and rewarded-video timers.</summary>
+	void BuildServices() {
+		GameObject playHaven = b.Root("PlayHavenRequest");
+		SceneBuilder.Add<PlayHavenRequest>(playHaven);
+		foreach (string placement in new[] { "game_complete", "more_games", "daily_promotion" }) {
+			SceneBuilder.Add<PlayHaven.PlayHavenContentRequester>(SceneBuilder.Child(playHaven, placement)).placement = placement;
+		}
+		SceneBuilder.Add<Dravetia.PlayHavenAdsManager>(b.Root("PlayHavenAdsManager")).setPeriod = 300;
+		VungleDravetiaManager vungle = SceneBuilder.Add<VungleDravetiaManager>(b.Root("VungleDravetiaManager"));
+		vungle.androidAppId = "android-app";
+		vungle.setPeriod = 600;
+	}
+
+	GameObject Tab(GameObject parent, string name, Type script) {
+		GameObject tab = SceneBuilder.Button(parent, name);
+		SceneBuilder.Add<UIButton>(tab);
+		SceneBuilder.Set(SceneBuilder.Add(tab, script), "leaderboardController", parent);
+		SceneBuilder.Label(tab, "Label", name == "FriendTab" ? "Friends" : "Global");
+		SceneBuilder.Child(tab, "Background");
+		return tab;
+	}
+
+	/// <summary>A ranking row: what Score and its subclasses find in it.</summary>
+	static void ScoreRow(GameObject row) {
+		foreach (string label in new[] { "NameLabel", "ScorePointLabel", "RankLabel" }) {
+			SceneBuilder.Label(row, label);
+		}
+		GameObject picture = SceneBuilder.Child(row, "Picture");
+		SceneBuilder.Add<UITexture>(picture);
+		SceneBuilder.Add<FacebookImageController>(picture);
+		GameObject send = SceneBuilder.Button(row, "SendHeartButton");
+		SceneBuilder.Add<UIImageButton>(send);
+		SceneBuilder.Add<SendHeartButton>(send);
+		foreach (string part in new[] { "Background", "BackgroundMe", "Rank1", "Rank2", "Rank3" }) {
+			SceneBuilder.Child(row, part);
+		}
 	}
 }

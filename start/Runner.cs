@@ -11,6 +11,9 @@ using UnityEngine;
 /// </summary>
 public class Runner {
 
+	public const string ShowBegin = "--- show ---\n";
+	public const string ShowEnd = "\n--- end ---";
+
 	public bool isQuit { get { return Host.QuitRequested; } }
 
 	public Runner(string prefsFile, int seed, string scene) {
@@ -62,7 +65,7 @@ public class Runner {
 			break;
 		case "show":
 			string shown = Show();
-			Host.Output(shown);
+			Host.Output(ShowBegin + shown + ShowEnd);
 			return shown;
 		case "quit":
 			Host.QuitRequested = true;
@@ -169,6 +172,10 @@ public class Runner {
 					continue;
 				}
 				text.Append("[").Append(panel.name).Append("]\n");
+				HeartNode[] hearts = panel.gameObject.GetComponentsInChildren<HeartNode>(false);
+				if (hearts.Length > 0) {
+					text.Append("  hearts: ").Append(hearts.Count(h => h.heart_on.activeSelf)).Append("/").Append(hearts.Length).Append("\n");
+				}
 				foreach (GameObject go in Walk(panel.gameObject)) {
 					UILabel label = go.GetComponent<UILabel>();
 					if (label != null && !string.IsNullOrEmpty(label.text)) {

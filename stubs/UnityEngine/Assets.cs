@@ -8,15 +8,10 @@ namespace UnityEngine {
 		public Texture(string name) {
 			this.name = name;
 		}
-
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
 	}
 
 	public class Texture2D : Texture {
 		public Texture2D(int width, int height) {
-			this.width = width;
-			this.height = height;
 		}
 
 		public Texture2D(string name) : base(name) {
@@ -34,9 +29,6 @@ namespace UnityEngine {
 
 	public class TextAsset : Object {
 		string content;
-
-		public TextAsset() : this("") {
-		}
 
 		public TextAsset(string text) {
 			content = text ?? "";

@@ -24,7 +24,7 @@ namespace UnityEngine {
 			get { return 2f * orthographicSize / Screen.height; }
 		}
 
-		public Vector3 ScreenToWorldPoint(Vector3 screen) {
+		Vector3 ScreenToWorld(Vector3 screen) {
 			Vector3 c = transform.position;
 			return new Vector3(c.x + (screen.x - Screen.width / 2f) * UnitsPerPixel,
 				c.y + (screen.y - Screen.height / 2f) * UnitsPerPixel, c.z + screen.z);
@@ -37,7 +37,7 @@ namespace UnityEngine {
 		}
 
 		public Ray ScreenPointToRay(Vector3 position) {
-			Vector3 w = ScreenToWorldPoint(new Vector3(position.x, position.y, 0f));
+			Vector3 w = ScreenToWorld(new Vector3(position.x, position.y, 0f));
 			return new Ray(w, new Vector3(0f, 0f, 1f));
 		}
 	}

@@ -26,19 +26,6 @@ namespace UnityEngine {
 			get { return new Color(0.5f, 0.5f, 0.5f, 1f); }
 		}
 
-		public static Color black {
-			get { return new Color(0f, 0f, 0f, 1f); }
-		}
-
-		public static Color clear {
-			get { return new Color(0f, 0f, 0f, 0f); }
-		}
-
-		public static Color Lerp(Color a, Color b, float t) {
-			t = Mathf.Clamp01(t);
-			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-		}
-
 		public static bool operator ==(Color lhs, Color rhs) {
 			return lhs.r == rhs.r && lhs.g == rhs.g && lhs.b == rhs.b && lhs.a == rhs.a;
 		}

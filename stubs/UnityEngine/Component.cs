@@ -42,10 +42,6 @@ namespace UnityEngine {
 			return go != null ? go.GetComponent(type) : null;
 		}
 
-		public T GetComponentInChildren<T>() where T : Component {
-			return go != null ? go.GetComponentInChildren<T>() : null;
-		}
-
 		public void SendMessage(string methodName) {
 			go.SendMessage(methodName);
 		}

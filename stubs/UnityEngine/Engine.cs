@@ -13,7 +13,7 @@ namespace UnityEngine {
 		static readonly List<MonoBehaviour> notStarted = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
-		static readonly Dictionary<Type, Dictionary<string, MethodInfo[]>> methodCache = new Dictionary<Type, Dictionary<string, MethodInfo[]>>();
+		static readonly Dictionary<Type, Dictionary<string, Handler[]>> methodCache = new Dictionary<Type, Dictionary<string, Handler[]>>();
 		const BindingFlags Declared = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
 		// ---- objects and components ----
@@ -414,19 +414,26 @@ namespace UnityEngine {
 
 		// ---- messages ----
 
-		static MethodInfo[] Methods(Type type, string name) {
-			Dictionary<string, MethodInfo[]> byName;
+		// A method a message can reach, with its parameter type (null when it takes none).
+		sealed class Handler {
+			internal MethodInfo method;
+			internal Type param;
+		}
+
+		static Handler[] Methods(Type type, string name) {
+			Dictionary<string, Handler[]> byName;
 			if (!methodCache.TryGetValue(type, out byName)) {
-				byName = new Dictionary<string, MethodInfo[]>();
+				byName = new Dictionary<string, Handler[]>();
 				methodCache[type] = byName;
 			}
-			MethodInfo[] found;
+			Handler[] found;
 			if (!byName.TryGetValue(name, out found)) {
-				List<MethodInfo> list = new List<MethodInfo>();
+				List<Handler> list = new List<Handler>();
 				for (Type k = type; k != null && k != typeof(MonoBehaviour); k = k.BaseType) {
 					foreach (MethodInfo m in k.GetMethods(Declared)) {
-						if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length <= 1) {
-							list.Add(m);
+						ParameterInfo[] ps = m.GetParameters();
+						if (m.Name == name && !m.IsGenericMethodDefinition && ps.Length <= 1) {
+							list.Add(new Handler { method = m, param = ps.Length == 1 ? ps[0].ParameterType : null });
 						}
 					}
 				}
@@ -438,27 +445,26 @@ namespace UnityEngine {
 
 		// The overload to call: with an argument, a one-parameter method taking it, else a
 		// parameterless one; without, a parameterless one.
-		static MethodInfo Pick(Type type, string name, bool hasArg, object value) {
-			MethodInfo none = null;
-			foreach (MethodInfo m in Methods(type, name)) {
-				ParameterInfo[] ps = m.GetParameters();
-				if (ps.Length == 0) {
+		static Handler Pick(Type type, string name, bool hasArg, object value) {
+			Handler none = null;
+			foreach (Handler h in Methods(type, name)) {
+				if (h.param == null) {
 					if (none == null) {
-						none = m;
+						none = h;
 					}
 				} else if (hasArg) {
-					Type p = ps[0].ParameterType;
+					Type p = h.param;
 					if (value == null ? (!p.IsValueType || Nullable.GetUnderlyingType(p) != null) : p.IsInstanceOfType(value)) {
-						return m;
+						return h;
 					}
 				}
 			}
 			return none;
 		}
 
-		static void Invoke(MonoBehaviour target, MethodInfo m, object value) {
+		static void Invoke(MonoBehaviour target, Handler h, object value) {
 			try {
-				m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { value } : null);
+				h.method.Invoke(target, h.param != null ? new object[] { value } : null);
 			} catch (TargetInvocationException e) {
 				Report(e.InnerException ?? e);
 			} catch (Exception e) {
@@ -467,9 +473,9 @@ namespace UnityEngine {
 		}
 
 		internal static void Call(MonoBehaviour target, string name) {
-			MethodInfo m = Pick(target.GetType(), name, false, null);
-			if (m != null) {
-				Invoke(target, m, null);
+			Handler h = Pick(target.GetType(), name, false, null);
+			if (h != null) {
+				Invoke(target, h, null);
 			}
 		}
 
@@ -492,10 +498,10 @@ namespace UnityEngine {
 				if (mb == null || mb.destroyed) {
 					continue;
 				}
-				MethodInfo m = Pick(mb.GetType(), name, hasArg, value);
-				if (m != null) {
+				Handler h = Pick(mb.GetType(), name, hasArg, value);
+				if (h != null) {
 					received = true;
-					Invoke(mb, m, value);
+					Invoke(mb, h, value);
 				}
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver) {
@@ -508,9 +514,9 @@ namespace UnityEngine {
 				if (b.destroyed || !b.awoken || !b.go.activeInHierarchy) {
 					continue;
 				}
-				MethodInfo m = Pick(b.GetType(), "OnApplicationPause", true, paused);
-				if (m != null) {
-					Invoke(b, m, paused);
+				Handler h = Pick(b.GetType(), "OnApplicationPause", true, paused);
+				if (h != null) {
+					Invoke(b, h, paused);
 				}
 			}
 		}
@@ -535,14 +541,14 @@ namespace UnityEngine {
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, string name, bool hasArg, object value) {
-			MethodInfo m = Pick(owner.GetType(), name, hasArg, value);
-			if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType)) {
+			Handler h = Pick(owner.GetType(), name, hasArg, value);
+			if (h == null || !typeof(IEnumerator).IsAssignableFrom(h.method.ReturnType)) {
 				Debug.LogError("Coroutine '" + name + "' couldn't be started!");
 				return null;
 			}
 			IEnumerator routine;
 			try {
-				routine = (IEnumerator)m.Invoke(owner, m.GetParameters().Length == 1 ? new object[] { value } : null);
+				routine = (IEnumerator)h.method.Invoke(owner, h.param != null ? new object[] { value } : null);
 			} catch (TargetInvocationException e) {
 				Report(e.InnerException ?? e);
 				return null;

@@ -8,7 +8,6 @@ namespace UnityEngine {
 
 	public class GUISkin {
 		public GUIStyle label { get; set; } = new GUIStyle();
-		public GUIStyle button { get; set; } = new GUIStyle();
 	}
 
 	public class GUIStyle {
@@ -40,32 +39,6 @@ namespace UnityEngine {
 				return true;
 			}
 			return false;
-		}
-
-		public static void Label(string text, params GUILayoutOption[] options) {
-		}
-
-		public static void BeginHorizontal(params GUILayoutOption[] options) {
-		}
-
-		public static void EndHorizontal() {
-		}
-
-		public static void BeginVertical(params GUILayoutOption[] options) {
-		}
-
-		public static void EndVertical() {
-		}
-
-		public static void Space(float pixels) {
-		}
-
-		public static GUILayoutOption Width(float width) {
-			return new GUILayoutOption();
-		}
-
-		public static GUILayoutOption Height(float height) {
-			return new GUILayoutOption();
 		}
 	}
 }

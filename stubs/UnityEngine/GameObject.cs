@@ -88,25 +88,25 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public T GetComponentInChildren<T>() where T : Component {
-			return (T)GetComponentInChildren(typeof(T));
-		}
-
-		public Component GetComponentInChildren(Type type) {
-			if (!activeInHierarchy) {
-				return null;
-			}
-			Component c = GetComponent(type);
-			if (c != null) {
-				return c;
-			}
-			foreach (Transform child in tf.children) {
-				c = child.go.GetComponentInChildren(type);
-				if (c != null) {
-					return c;
+		public T[] GetComponents<T>() where T : Component {
+			List<T> found = new List<T>();
+			foreach (Component c in components) {
+				if (c is T && !c.destroyed) {
+					found.Add((T)c);
 				}
 			}
-			return null;
+			return found.ToArray();
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component {
+			List<T> found = new List<T>();
+			if (includeInactive || activeInHierarchy) {
+				found.AddRange(GetComponents<T>());
+				foreach (Transform child in tf) {
+					found.AddRange(child.gameObject.GetComponentsInChildren<T>(includeInactive));
+				}
+			}
+			return found.ToArray();
 		}
 
 		public T AddComponent<T>() where T : Component {

@@ -27,7 +27,6 @@ namespace UnityEngine {
 			Resources.assets.Clear();
 			Time.now = 0;
 			Time.frame = 0;
-			Time.timeScale = 1f;
 			Application.pendingLevel = null;
 			Application.loadedLevelName = "";
 			GUILayout.pressed = null;

@@ -75,7 +75,6 @@ namespace UnityEngine {
 				}
 				return new Vector3(Degrees(ex), Degrees(ey), Degrees(ez));
 			}
-			set { this = Euler(value); }
 		}
 
 		public override string ToString() {

@@ -5,20 +5,10 @@ namespace UnityEngine {
 		internal static int frame;
 
 		public static float deltaTime {
-			get { return timeScale == 0f ? 0f : Host.FrameTime * timeScale; }
+			get { return Host.FrameTime; }
 		}
 
 		public static float time {
-			get { return (float)now; }
-		}
-
-		public static float timeScale { get; set; } = 1f;
-
-		public static int frameCount {
-			get { return frame; }
-		}
-
-		public static float realtimeSinceStartup {
 			get { return (float)now; }
 		}
 	}
