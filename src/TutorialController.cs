@@ -440,6 +440,12 @@ public class TutorialController : MonoBehaviour {
 	public void ShowStep2 () {
 		NGUITools.SetActive(Panel2, true);
 	}
+
+	public void ClickStep2()
+	{
+		NGUITools.SetActive(Panel2, false);
+		Swap(ref gem[1,4], new CallBackMethod(Swap2Finish));
+	}
 	
 	/// <summary>
 	/// Runs after the swap animation. The next panel appears one second later.
@@ -508,6 +514,12 @@ public class TutorialController : MonoBehaviour {
 	
 	public void ShowStep3 () {
 		NGUITools.SetActive(Panel3, true);
+	}
+
+	public void ClickStep3()
+	{
+		NGUITools.SetActive(Panel3, false);
+		Swap(ref gem[1,2], new CallBackMethod(Swap3Finish));
 	}
 
 	void Swap3Finish()
@@ -587,6 +599,12 @@ public class TutorialController : MonoBehaviour {
 	
 	public void ShowStep4 () {
 		NGUITools.SetActive(Panel4, true);
+	}
+
+	public void ClickStep4()
+	{
+		NGUITools.SetActive(Panel4, false);
+		Swap(ref gem[4,3], new CallBackMethod(Swap4Finish));
 	}
 
 	void Swap4Finish()
@@ -929,6 +947,12 @@ public class TutorialController : MonoBehaviour {
 		NGUITools.SetActive(Panel6, true);
 	}
 
+	public void ClickStep6()
+	{
+		NGUITools.SetActive(Panel6, false);
+		Swap(ref gem[1,2], new CallBackMethod(Swap6Finish));
+	}
+
 	void Swap6Finish()
 	{
 		Step6();
@@ -1072,6 +1096,12 @@ public class TutorialController : MonoBehaviour {
 
 	public void ShowStep7 () {
 		NGUITools.SetActive(Panel7, true);
+	}
+
+	public void ClickStep7()
+	{
+		NGUITools.SetActive(Panel7, false);
+		Swap(ref gem[3,4], new CallBackMethod(Swap7Finish));
 	}
 
 	void Swap7Finish()

@@ -122,7 +122,8 @@ public class Runner {
 		if (board == null) {
 			return null;
 		}
-		string prefix = "[" + row + "," + column + "]";
+		// The hand cat is named "[row,col]" after a swap, a board cat "[row,col] Type".
+		string prefix = "[" + row + "," + column + "] ";
 		foreach (GameObject go in ActiveObjects()) {
 			if (go.name.StartsWith(prefix) && go.GetComponent<GemController>() != null) {
 				return go;
@@ -185,19 +186,35 @@ public class Runner {
 			}
 		}
 		GameObject board = GameObject.Find("Board");
-		if (board != null && GemStatic.boardController != null && board.transform.position.y > -1000 && BoardCat(0, 0) != null) {
+		if (board != null && GemStatic.boardController != null && board.transform.position.y > -1000 && board.GetComponentsInChildren<GemController>(false).Length > 0) {
 			text.Append("[Board]\n");
 			for (int row = 0; row < 7; row++) {
 				text.Append("  ");
 				for (int column = 0; column < 7; column++) {
 					GameObject cat = BoardCat(row, column);
-					text.Append(cat == null ? "." : CatLetter(cat.name)).Append(column < 6 ? " " : "\n");
+					text.Append(cat == null ? "." : CatLetter(cat.GetComponent<GemController>().myGem)).Append(column < 6 ? " " : "\n");
 				}
 			}
 			Gem hand = GemStatic.player == null ? null : (Gem)typeof(Player).GetField("playerGem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GemStatic.player);
 			if (hand != null && hand.gameObject != null) {
-				text.Append("  hand: ").Append(CatLetter(hand.gameObject.name)).Append("\n");
+				text.Append("  hand: ").Append(CatLetter(hand)).Append("\n");
 			}
+			foreach (BlockController block in board.GetComponentsInChildren<BlockController>(false)) {
+				if (block.hintObject != null && block.hintObject.activeSelf) {
+					text.Append("  hint: ").Append(block.myBlock.x).Append(" ").Append(block.myBlock.y).Append("\n");
+				}
+			}
+			// The labels beside the board (the friends' ladder).
+			foreach (GameObject go in Walk(board.transform.parent.gameObject)) {
+				UILabel label = go.GetComponent<UILabel>();
+				if (label != null && !string.IsNullOrEmpty(label.text)) {
+					text.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " | ")).Append("\n");
+				}
+			}
+		}
+		TutorialController tutorial = GemStatic.gameController == null || GemStatic.gameController.tutorialPanel == null ? null : GemStatic.gameController.tutorialPanel.GetComponent<TutorialController>();
+		if (tutorial != null && tutorial.gameObject.activeInHierarchy && tutorial.catGroup.transform.Find("00") != null) {
+			text.Append("[Tutorial]\n").Append(TutorialGrid(tutorial.catGroup));
 		}
 		Host.PressGui(null);
 		if (Host.GuiButtons.Count > 0) {
@@ -209,17 +226,52 @@ public class Runner {
 		return text.ToString().TrimEnd('\n');
 	}
 
-	/// <summary>A letter for a cat's name: G B R W Y for the colours, lower case for a bomb, C for the colour cat.</summary>
-	static string CatLetter(string name) {
-		if (name.Contains("Color")) {
-			return "C";
-		}
-		foreach (string colour in new[] { "Green", "Blue", "Red", "White", "Yellow" }) {
-			if (name.Contains(colour)) {
-				string letter = colour.Substring(0, 1);
-				return name.Contains("Bomb") ? letter.ToLower() : letter;
+	/// <summary>The tutorial's cats, named by their row and column ("h" the hand), as a grid of letters.</summary>
+	static string TutorialGrid(GameObject catGroup) {
+		string[,] cells = new string[7, 7];
+		string hand = null;
+		foreach (Transform child in catGroup.transform) {
+			TutorialGem cat = child.GetComponent<TutorialGem>();
+			if (cat == null) {
+				continue;
+			}
+			FieldInfo index = typeof(TutorialGem).GetField("catIndex", BindingFlags.NonPublic | BindingFlags.Instance);
+			FieldInfo special = typeof(TutorialGem).GetField("isSpacial", BindingFlags.NonPublic | BindingFlags.Instance);
+			string letter = "RBGWY".Substring((int)index.GetValue(cat), 1);
+			if ((bool)special.GetValue(cat)) {
+				string clip = child.GetComponent<tk2dSpriteAnimator>().CurrentClipName;
+				letter = clip != null && clip.Contains("_bomb") ? letter.ToLower() : "C";
+			}
+			string name = child.name;
+			if (name == "h") {
+				hand = letter;
+			} else if (name.Length == 2 && char.IsDigit(name[0]) && char.IsDigit(name[1]) && name[0] < '7' && name[1] < '7') {
+				int row = name[0] - '0', column = name[1] - '0';
+				cells[row, column] = cells[row, column] == null ? letter : "*";
 			}
 		}
-		return "?";
+		StringBuilder text = new StringBuilder();
+		for (int row = 0; row < 7; row++) {
+			text.Append("  ");
+			for (int column = 0; column < 7; column++) {
+				text.Append(cells[row, column] ?? ".").Append(column < 6 ? " " : "\n");
+			}
+		}
+		if (hand != null) {
+			text.Append("  hand: ").Append(hand).Append("\n");
+		}
+		return text.ToString();
+	}
+
+	/// <summary>A letter for a cat: G B R W Y for the colours, lower case for a bomb, C for the colour cat.</summary>
+	static string CatLetter(Gem gem) {
+		if (gem == null || gem.type == null) {
+			return "?";
+		}
+		if (gem.type.Contains("Color")) {
+			return "C";
+		}
+		string letter = gem.type.Substring(0, 1);
+		return gem.isSpacial ? letter.ToLower() : letter;
 	}
 }
