@@ -52,7 +52,7 @@ public class BotController : MonoBehaviour {
 		// named.
 		GameObject g = GameObject.Find("["+x+","+y+"] "+gem[x,y].type);
 		if (g != null) {
-			g.SendMessage("OnClickHit");
+			g.SendMessage("OnTapHit");
 		} else {
 			Debug.Log("Can't play ["+x+","+y+"] "+gem[x,y].type);
 		}

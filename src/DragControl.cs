@@ -69,7 +69,7 @@ public class DragControl : MonoBehaviour {
 		{
 			if(hit.transform.name.Contains("Cat") || hit.transform.name.Contains("Color"))
 			{
-				hit.transform.SendMessage("OnClickHit");
+				hit.transform.SendMessage("OnTapHit");
 			}
 		}
 	}

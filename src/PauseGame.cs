@@ -99,6 +99,7 @@ public class PauseGame : MonoBehaviour {
 		isPauseFrenzy = false;
 		isPauseCombo = false;
 		isPauseHint = false;
+		isPause = false;
 	}
 	
 	/// <summary>
@@ -117,6 +118,7 @@ public class PauseGame : MonoBehaviour {
 		isPauseFrenzy = pauseFrenzy;
 		isPauseCombo = pauseCombo;
 		isPauseHint = pauseHint;
+		isPause = true;
 		
 		
 		if(isPauseMove){
