@@ -26,7 +26,7 @@ public class LoginFacebookButton : MonoBehaviour {
 		if(!isClick) {
 			isClick = true;
 			Debug.Log("Clicked Login Facebook");
-			GemStatic.gameController.ShowLoading();
+			GemStatic.gameController.ShowLoadingMini();
 			GemStatic.gameController.SetDebugLabel("Connecting Facebook..");
 			// Play stays paused until the login finishes.
 			GemStatic.gameController.isPauseWhileLogin = true;

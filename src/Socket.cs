@@ -53,7 +53,7 @@ public class Socket
 	
 	private static string facebookPermission="email,user_games_activity,publish_actions";
 	private static string fanPageID="YOUR_FAN_PAGE_ID";
-	private static string url="https://swapcats.example/api/";
+	private static string url=Environment.GetEnvironmentVariable("GAME_SERVER_URL")??"https://swapcats.example/api/";
 	private static string facebookAppPath="https://www.facebook.com/swapcats";
 	private static string AppName="Swap Cats";
 	private static string achievementRootPath="https://swapcats.example/og/achievements/";
@@ -859,6 +859,15 @@ public class Socket
 	
 	public static void RequestPayment (string productIdentifier, int quantity, SocketCallback onRequestCompleted) {
 		Socket.onPayment=onRequestCompleted;
+		// The store answers paid (credit the pack) or not (a cancel, which closes the loading).
+		Billing.Store.Purchase(productIdentifier,quantity,OnPaymentSuccessful,OnPaymentCancelled);
+	}
+	
+	private static void OnPaymentCancelled () {
+		if(onPayment!=null)
+		{
+			onPayment(ConnectionStatus.Cancel,string.Empty);
+		}
 	}
 	
 	public static void RequestShareScore (int score) {

@@ -16,6 +16,8 @@ public sealed class Session : IDisposable {
 	public string Output = string.Empty;
 	public int Seed = 1;
 	public string Scene = "Main";
+	/// <summary>Environment variables the start runs with (GAME_SERVER_URL, GAME_FB_DATA).</summary>
+	public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
 
 	/// <summary>A session whose PlayerPrefs hold the given key, value pairs.</summary>
 	public Session(params string[] prefs) {
@@ -35,6 +37,9 @@ public sealed class Session : IDisposable {
 		};
 		foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "Start.dll"), "--prefs", PrefsFile, "--seed", Seed.ToString(), "--scene", Scene }) {
 			info.ArgumentList.Add(arg);
+		}
+		foreach (KeyValuePair<string, string> variable in Environment) {
+			info.Environment[variable.Key] = variable.Value;
 		}
 		using (Process start = Process.Start(info)) {
 			foreach (string command in commands) {

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.WWW and WWWForm: a real HTTP GET (or form POST) through one shared
-// HttpClient; a coroutine yielding it resumes once it is done.
+// HttpClient; a coroutine yielding it resumes once it is done. Facebook picture URLs answer at once, blank.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -19,6 +19,12 @@ namespace UnityEngine {
 
 		public WWW(string url, WWWForm form) {
 			requestUrl = url;
+			// Facebook's profile pictures: the Facebook stand-in has none, so they load at once as the blank texture.
+			if (url.StartsWith("https://graph.facebook.com/")) {
+				done = true;
+				task = Task.CompletedTask;
+				return;
+			}
 			task = Send(form == null ? null : new FormUrlEncodedContent(form.fields));
 		}
 

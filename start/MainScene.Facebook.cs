@@ -1,0 +1,91 @@
+using UnityEngine;
+
+/// <summary>
+/// Facebook mode: the login and logout buttons (in the option panel, and the login banner row that ends the
+/// friends' ranking offline), the rows of the mailbox the launch fills in Facebook mode, the weekly rank
+/// popups' labels. The data come from the Facebook stand-in and the game server stand-in.
+/// </summary>
+public partial class MainScene {
+
+	void BuildFacebook() {
+		// The option panel's buttons, unless the options part made them already.
+		OptionController options = gc.optionPanel.GetComponent<OptionController>();
+		options.loginFacebookButton = options.loginFacebookButton ?? SceneBuilder.Button(gc.optionPanel, "LoginFacebookButton");
+		options.logoutFacebookButton = options.logoutFacebookButton ?? SceneBuilder.Button(gc.optionPanel, "LogoutFacebookButton");
+		AddOnce<LoginFacebookButton>(options.loginFacebookButton);
+		AddOnce<LogoutFacebookButton>(options.logoutFacebookButton);
+
+		// The banner row offline: its button logs in.
+		GameObject banner = (GameObject)Resources.Load("Score/ZZZZZloginFacebook");
+		GameObject bannerButton = SceneBuilder.Button(banner, "LoginFacebookButton");
+		SceneBuilder.Add<LoginFacebookButton>(bannerButton);
+		SceneBuilder.Label(bannerButton, "Label", "Log in with Facebook");
+
+		// The weekly countdown, shown under the rankings.
+		GameObject leaderboard = gc.menuPanel.transform.Find("Leaderboard").gameObject;
+		ServerTimer timer = gameControllerObj.GetComponent<ServerRequest>().weekTime.GetComponent<ServerTimer>();
+		timer.dayObject = SceneBuilder.Label(leaderboard, "dayObject").gameObject;
+		timer.hourObject = SceneBuilder.Label(leaderboard, "hourObject").gameObject;
+		timer.minObject = SceneBuilder.Label(leaderboard, "minObject").gameObject;
+
+		// The daily reward popup: the day given is lit; last week's rank popups: a medal or the rank.
+		DailyRewardController reward = gc.dailyRewardPanel.GetComponent<DailyRewardController>();
+		for (int day = 1; day <= 4; day++) {
+			RewardNode node = SceneBuilder.Add<RewardNode>(SceneBuilder.Child(gc.dailyRewardPanel, "day" + day));
+			node.reward_on = SceneBuilder.Label(node.gameObject, "reward_on", "day " + day).gameObject;
+			node.reward_off = SceneBuilder.Child(node.gameObject, "reward_off");
+			SceneBuilder.Set(reward, "day" + day, node.gameObject);
+		}
+		foreach (GameObject panel in new[] { gc.weeklyFriendPanel, gc.weeklyGlobalPanel }) {
+			ShowRank rank = panel.GetComponent<ShowRank>();
+			rank.button = SceneBuilder.Button(panel, "closeButton");
+			SceneBuilder.Add<ClickCallBack>(rank.button);
+			rank.goldRank = SceneBuilder.Label(panel, "goldRank", "gold").gameObject;
+			rank.silverRank = SceneBuilder.Label(panel, "silverRank", "silver").gameObject;
+			rank.bronzeRank = SceneBuilder.Label(panel, "bronzeRank", "bronze").gameObject;
+			rank.normalRank = SceneBuilder.Child(panel, "normalRank");
+			rank.rankResult = SceneBuilder.Label(rank.normalRank, "rankResult").gameObject;
+		}
+
+		// The invitation popup after a daily reward: a row per friend with a tick box; send or skip.
+		GameObject invite = b.Prefab("InviteFriend", "InviteFriend/InviteFriend");
+		SceneBuilder.Label(invite, "NameLabel");
+		SceneBuilder.Add<UICheckbox>(SceneBuilder.Button(invite, "Checkbox"));
+		SceneBuilder.Set(SceneBuilder.Add<SendInviteButton>(SceneBuilder.Button(gc.inviteFriendPanel, "SendInviteButton")), "inviteFriendController", gc.inviteFriendPanel);
+		SceneBuilder.Button(gc.inviteFriendPanel, "SkipInviteButton", gc.inviteFriendPanel, "SkipInvite");
+
+		// The error panel: the message and one button (the server's maintenance and out-of-date errors open a page).
+		ErrorController error = gc.errorPanel.GetComponent<ErrorController>();
+		error.errorResult = SceneBuilder.Label(gc.errorPanel, "errorResult").gameObject;
+		error.errorButton = SceneBuilder.Button(gc.errorPanel, "errorButton");
+		ErrorButton errorButton = SceneBuilder.Add<ErrorButton>(error.errorButton);
+		errorButton.errorPanel = gc.errorPanel;
+		errorButton.errorButtonLabel = SceneBuilder.Label(error.errorButton, "Label").gameObject;
+
+		// The mailbox: the launch in Facebook mode reads the requests into rows.
+		MailRequest mail = gameControllerObj.GetComponent<MailRequest>();
+		mail.mailController = gc.mailPanel;
+		MailRow(b.Prefab("GetHeartMailObject", "Mail/GetHeartMailObject"), "RedeemButton", typeof(RedeemButton));
+		MailRow(b.Prefab("SendBackMailObject", "Mail/SendBackMailObject"), "SendBackButton", typeof(SendBackButton));
+	}
+
+	static void AddOnce<T>(GameObject go) where T : Component {
+		if (go.GetComponent<T>() == null) {
+			SceneBuilder.Add<T>(go);
+		}
+	}
+
+	/// <summary>A mail row: what RedeemMail and SendBackMail find in it.</summary>
+	static void MailRow(GameObject row, string buttonName, System.Type buttonScript) {
+		SceneBuilder.Label(row, "NameLabel");
+		SceneBuilder.Label(row, "MessageLabel");
+		GameObject button = SceneBuilder.Button(row, buttonName);
+		SceneBuilder.Add<UIButton>(button);
+		SceneBuilder.Add<UIImageButton>(button);
+		SceneBuilder.Add(button, buttonScript);
+		SceneBuilder.Label(button, "Label");
+		GameObject picture = SceneBuilder.Child(row, "Picture");
+		SceneBuilder.Add<UITexture>(picture);
+		SceneBuilder.Add<FacebookImageController>(picture);
+	}
+}
