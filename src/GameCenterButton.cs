@@ -14,8 +14,9 @@ public class GameCenterButton : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Clicking this button does nothing.
+	/// Opens the leaderboard through the options panel's controller.
 	/// </summary>
 	void OnClick () {
+		optionController.GetComponent<OptionController>().OpenGameCenter();
 	}
 }

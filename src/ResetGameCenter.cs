@@ -13,9 +13,10 @@ public class ResetGameCenter : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The click handler is empty, so this button has no effect from here.
+	/// Resets every achievement on the Game Center.
 	/// </summary>
 	void OnClick(){
+		Dravetia.GameCenter.ResetAchievements();
 	}
 	
 }

@@ -8,8 +8,7 @@ using UnityEngine.SocialPlatforms;
 namespace Dravetia
 {
     /// <summary>
-    /// Every member is a stub: authentication always succeeds, reports always succeed and lookups
-    /// return false or null.
+    /// Goes through Unity's Social API. The achievement lookups are stubs that return false or null.
     /// </summary>
     public class GameCenter
     {
@@ -33,17 +32,19 @@ namespace Dravetia
         /// </summary>
         public static void Initialize()
         {
-
+            if (!GameCenter.IsUserAuthenticated())
+            {
+                Social.localUser.Authenticate(ProcessAuthentication);
+            }
         }
 
         /// <summary>
         /// Checks if user is authenticated
         /// </summary>
-        /// <returns>Always true</returns>
+        /// <returns>True once Initialize has signed the local user in</returns>
         public static bool IsUserAuthenticated()
         {
-            // Because this is hardcoded true, every "if authenticated" branch below always runs.
-            return true;
+            return Social.localUser.authenticated;
         }
 
         /// <summary>
@@ -53,6 +54,7 @@ namespace Dravetia
         {
             if (GameCenter.IsUserAuthenticated() == true)
             {
+                Social.ShowAchievementsUI();
             }
         }
 
@@ -63,6 +65,7 @@ namespace Dravetia
         {
             if (GameCenter.IsUserAuthenticated() == true)
             {
+                Social.ShowLeaderboardUI();
             }
         }
 
@@ -74,9 +77,9 @@ namespace Dravetia
         /// <returns>True if authenticated, false if not</returns>
         public static bool ReportScore(string leaderboardID, int score)
         {
-            // Always true here, so the false return below is never reached.
             if (GameCenter.IsUserAuthenticated() == true)
             {
+                Social.ReportScore(score, leaderboardID, null);
                 return true;
             }
 
@@ -107,6 +110,7 @@ namespace Dravetia
             // onAchievementCompleted; subscribe before calling. The event fires whatever progress
             // value is passed, even below 100.
             onAchievementCompleted(achievementID);
+            Social.ReportProgress(achievementID, progressCompleted, null);
             return true;
         }
 
@@ -115,7 +119,10 @@ namespace Dravetia
         /// </summary>
         public static void ResetAchievements()
         {
-
+            if (GameCenter.IsUserAuthenticated() == true)
+            {
+                UnityEngine.SocialPlatforms.GameCenter.GameCenterPlatform.ResetAllAchievements(ResetAchievementsHandler);
+            }
         }
 
         #region private functions
@@ -125,7 +132,7 @@ namespace Dravetia
         /// </summary>
         private static void LoadAchievements()
         {
-
+            Social.LoadAchievements(ProcessLoadedAchievements);
         }
 
         /// <summary>
@@ -134,7 +141,14 @@ namespace Dravetia
         /// <param name="success">If true, user is authenticated</param>
         private static void ProcessAuthentication(bool success)
         {
-
+            if (success)
+            {
+                LoadAchievements();
+            }
+            else
+            {
+                Debug.Log("Game Center: the user is not authenticated");
+            }
         }
 
         /// <summary>
@@ -143,7 +157,7 @@ namespace Dravetia
         /// <param name="newAchievements">Array of achievements from iOS API</param>
         private static void ProcessLoadedAchievements(IAchievement[] newAchievements)
         {
-
+            achievements = newAchievements;
         }
 
         #endregion
@@ -174,6 +188,10 @@ namespace Dravetia
         }
         private static void ResetAchievementsHandler(bool status)
         {
+            if (status)
+            {
+                LoadAchievements();
+            }
         }
 
         #endregion

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.SocialPlatforms.IAchievement: only the type is used so far.
+// Stand-in for UnityEngine.SocialPlatforms.IAchievement: an achievement Social.LoadAchievements hands back;
+// the game reads none of its members.
 namespace UnityEngine.SocialPlatforms {
 	public interface IAchievement {
 	}
