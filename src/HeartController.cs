@@ -196,6 +196,11 @@ public class HeartController: MonoBehaviour {
     /// </summary>
     public void IntialHeart(string result) {
         IDictionary temp = (IDictionary)MiniJSON.Json.Deserialize (result);
+        // A reply without heart fields (the offline coin exchange, a payment) leaves the hearts and
+        // their countdown as they are.
+        if (temp ["currentenergy"] == null) {
+            return;
+        }
 
         string tempS = string.Empty;
         if (temp ["currentenergy"] != null) {

@@ -46,7 +46,7 @@ public class StandaloneManager : MonoBehaviour
 
         if (currentenergy < maxenergy)
         {
-            if (diff > period)
+            if (diff >= period)
             {
                 // For example, 1000 s with period 480 gives 2 points, which is then capped at
                 // maxenergy.
@@ -93,6 +93,7 @@ public class StandaloneManager : MonoBehaviour
         myscore["coin"] = PlayerPrefs.GetString("coin", "0");
         myscore["diamond"] = PlayerPrefs.GetString("diamond", "0");
         myscore["myscore"] = "True";
+        myscore["highscore"] = myscore["score"];
         res["myscore"] = myscore;
 
         List<Dictionary<string, string>> friendlist = new List<Dictionary<string, string>>();
@@ -206,6 +207,7 @@ public class StandaloneManager : MonoBehaviour
             myscore["score"] = score.ToString();
             PlayerPrefs.SetString("score", myscore["score"]);
         }
+        myscore["highscore"] = myscore["score"];
 
         int level = int.Parse(myscore["level"]);
         // XP needed for a level is (2*level-1)*100, so level 1 needs 100 and level 3 needs 500.

@@ -55,6 +55,10 @@ public partial class MainScene {
 		BuildBoard();
 		BuildTutorial();
 		BuildServices();
+		BuildShops();
+		BuildOptions();
+		BuildFacebook();
+		BuildResult();
 
 		SceneBuilder.Set(gemStatic, "boardPublic", board);
 		SceneBuilder.Set(gemStatic, "playerObjPublic", player);
@@ -191,6 +195,7 @@ public partial class MainScene {
 		VungleDravetiaManager vungle = SceneBuilder.Add<VungleDravetiaManager>(b.Root("VungleDravetiaManager"));
 		vungle.androidAppId = "android-app";
 		vungle.setPeriod = 600;
+		BuildAds();
 	}
 
 	GameObject Tab(GameObject parent, string name, Type script) {

@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The game's scenes, built in code: the game scene (Main) and the socket test scene (SocketTest).
+/// The game's scenes, built in code: the game scene (Main), the socket test scene (SocketTest) and a test
+/// bootstrap (Boot) that loads the socket test scene.
 /// </summary>
 public static partial class Scenes {
 
 	public const string Main = "Main";
 	public const string SocketTest = "SocketTest";
+	public const string Boot = "Boot";
 	public const string UiRootName = "UI Root";
 	public const int ScreenWidth = 640;
 	public const int ScreenHeight = 960;
@@ -21,6 +23,9 @@ public static partial class Scenes {
 			break;
 		case SocketTest:
 			BuildSocketTest();
+			break;
+		case Boot:
+			BuildBoot();
 			break;
 		default:
 			Debug.LogError("Scene '" + name + "' couldn't be loaded");
@@ -37,6 +42,13 @@ public static partial class Scenes {
 		GameObject back = SceneBuilder.Button(ui, "LoadGameButton");
 		SceneBuilder.Set(SceneBuilder.Add<LoadScene>(back), "sceneName", Main);
 		b.Fill();
+		b.Activate();
+	}
+
+	/// <summary>The test bootstrap: LoadSceneTest loads the socket test scene as it starts.</summary>
+	static void BuildBoot() {
+		SceneBuilder b = new SceneBuilder();
+		SceneBuilder.Add<LoadSceneTest>(b.Root("LoadSceneTest")).sceneName = SocketTest;
 		b.Activate();
 	}
 

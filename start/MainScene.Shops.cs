@@ -1,0 +1,110 @@
+using System;
+using System.Diagnostics;
+using UnityEngine;
+
+/// <summary>
+/// The shops (jobs 8, 9, 10): the heart shop's pack, the coin shop's five diamond-for-coin packs, the diamond
+/// shop's five store packs and PaymentManager's product table, each shop's close button; and the device clock
+/// the offline heart timer reads.
+/// </summary>
+public partial class MainScene {
+
+	static readonly string[] coinPacks = { "3", "10", "25", "50", "120" };
+	static readonly int[] coinAmounts = { 3000, 11000, 30000, 65000, 168000 };
+	static readonly string[] diamondPacks = { "swapcats_diamond_10", "swapcats_diamond_25", "swapcats_diamond_60", "swapcats_diamond_130", "swapcats_diamond_350" };
+	static readonly float[] diamondPrices = { 0.99f, 1.99f, 4.99f, 9.99f, 24.99f };
+
+	void BuildShops() {
+		// Heart shop: one pack, 5 hearts for 5 diamonds (HeartShopController.Buy ignores the item name).
+		GameObject heartShop = gc.heartShopPanel;
+		HeartShopController heartController = heartShop.GetComponent<HeartShopController>();
+		heartController.pf = gameControllerObj.GetComponent<PlayerProfile>();
+		CloseButton(heartShop, heartController);
+		PriceNode hearts = Pack(heartShop, "heartPack", "energy_5", 5, 5);
+		hearts.postfix_price = " diamonds";
+
+		// Coin shop: the controller pushes each pack's item name (its diamond cost), amount and price to its node.
+		GameObject coinShop = gc.coinShopPanel;
+		CoinShopController coins = coinShop.GetComponent<CoinShopController>();
+		CloseButton(coinShop, coins);
+		for (int i = 0; i < 5; i++) {
+			string n = (i + 1).ToString();
+			PriceNode node = Pack(coinShop, "coin" + n, null, 0, 0);
+			node.postfix_price = " diamonds";
+			SceneBuilder.Set(coins, "coin" + n, node.gameObject);
+			SceneBuilder.Set(coins, "itemName" + n, coinPacks[i]);
+			SceneBuilder.Set(coins, "amount" + n, coinAmounts[i]);
+			SceneBuilder.Set(coins, "price" + n, float.Parse(coinPacks[i]));
+			SceneBuilder.Set(coins, "bonusLabel" + n, string.Empty);
+		}
+
+		// Diamond shop: store packs named x_name_N (Socket.OnPaymentSuccessful credits N diamonds); GameController
+		// shows it without a close callback, so its close button also calls CloseDiamondPanel.
+		GameObject diamondShop = gc.diamondShopPanel;
+		DiamondShopController diamonds = diamondShop.GetComponent<DiamondShopController>();
+		SceneBuilder.Bind(CloseButton(diamondShop, diamonds), diamondShop, "CloseDiamondPanel");
+		for (int i = 0; i < 5; i++) {
+			string n = (i + 1).ToString();
+			PriceNode node = Pack(diamondShop, "diamond" + n, null, 0, 0);
+			node.prefix_price = "$";
+			SceneBuilder.Set(diamonds, "diamond" + n, node.gameObject);
+			SceneBuilder.Set(diamonds, "itemName" + n, diamondPacks[i]);
+			SceneBuilder.Set(diamonds, "amount" + n, int.Parse(diamondPacks[i].Split('_')[2]));
+			SceneBuilder.Set(diamonds, "price" + n, diamondPrices[i]);
+			SceneBuilder.Set(diamonds, "bonusLabel" + n, string.Empty);
+		}
+		SceneBuilder.Add<PaymentManager>(b.Root("PaymentManager")).appProductIdentifiers = diamondPacks;
+
+		SceneBuilder.Add<DeviceClock>(b.Root("DeviceClock"));
+	}
+
+	/// <summary>A shop's close button: a ClickCallBack the shop's SetButtonCallBack fills.</summary>
+	static GameObject CloseButton(GameObject shop, Component controller) {
+		GameObject close = SceneBuilder.Button(shop, "closeButton");
+		SceneBuilder.Add<ClickCallBack>(close);
+		SceneBuilder.Set(controller, "closeButton", close);
+		return close;
+	}
+
+	/// <summary>A pack: a PriceNode with its amount and price labels and a buy button sending Buy(item) to the shop.</summary>
+	static PriceNode Pack(GameObject shop, string name, string item, int amount, float price) {
+		GameObject pack = SceneBuilder.Child(shop, name);
+		PriceNode node = SceneBuilder.Add<PriceNode>(pack);
+		node.shopController = shop;
+		node.amountLabel = SceneBuilder.Label(pack, "amountLabel").gameObject;
+		node.priceLabel = SceneBuilder.Label(pack, "priceLabel").gameObject;
+		node.buyButton = SceneBuilder.Button(pack, "buyButton");
+		BuyItem buy = SceneBuilder.Add<BuyItem>(node.buyButton);
+		buy.shop = shop;
+		if (item != null) {
+			node.itemName = buy.itemName = item;
+			node.amount = amount;
+			node.price = price;
+		}
+		return node;
+	}
+}
+
+/// <summary>
+/// The device clock as the offline heart timer reads it (not a game script). StandaloneManager counts hearts on the
+/// wall clock since PlayerPrefs lastUpdate, while `wait` runs game time far faster than the wall clock, so the two
+/// would part. Each whole second the game has run ahead of the wall clock moves lastUpdate that far into the past,
+/// as if the clock had moved on with the game; stored times never lie in the future, so later starts agree too.
+/// </summary>
+public class DeviceClock : MonoBehaviour {
+
+	readonly Stopwatch wall = Stopwatch.StartNew();
+	double ahead;
+
+	void Update() {
+		ahead = Math.Max(0, ahead + Time.deltaTime - wall.Elapsed.TotalSeconds);
+		wall.Restart();
+		if (!PlayerPrefs.HasKey("lastUpdate")) {
+			ahead = 0;
+		} else if (ahead >= 1) {
+			int seconds = (int)ahead;
+			ahead -= seconds;
+			PlayerPrefs.SetString("lastUpdate", DateTime.Parse(PlayerPrefs.GetString("lastUpdate")).AddSeconds(-seconds).ToString());
+		}
+	}
+}
