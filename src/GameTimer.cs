@@ -149,6 +149,7 @@ public class GameTimer : MonoBehaviour {
     private void Timeout()
     {
         isStart = false;
+        _isTimeout = true;
         GemStatic.soundController.isCountDown = false;
 
         GemStatic.gameController.isPauseAfterPlay = true;

@@ -169,7 +169,7 @@ public class Runner {
 		GameObject ui = GameObject.Find(Scenes.UiRootName);
 		if (ui != null) {
 			foreach (Transform panel in ui.transform) {
-				if (!panel.gameObject.activeInHierarchy) {
+				if (!panel.gameObject.activeInHierarchy || SlidOut(panel)) {
 					continue;
 				}
 				text.Append("[").Append(panel.name).Append("]\n");
@@ -261,6 +261,12 @@ public class Runner {
 			text.Append("  hand: ").Append(hand).Append("\n");
 		}
 		return text.ToString();
+	}
+
+	/// <summary>A sliding panel left active at its hidden place (AnimationPanel.isCanDisable off): out of sight.</summary>
+	static bool SlidOut(Transform panel) {
+		AnimationPanel slide = panel.GetComponent<AnimationPanel>();
+		return slide != null && !slide.isShow && panel.localPosition.x == slide.hideX && panel.localPosition.y == slide.hideY;
 	}
 
 	/// <summary>A letter for a cat: G B R W Y for the colours, lower case for a bomb, C for the colour cat.</summary>
