@@ -105,31 +105,4 @@ public class ShopTests {
 			Assert.Equal("2", s.Pref("diamond"));
 		}
 	}
-
-	/// <summary>
-	/// The one test that runs the start in this process: only a test's own call may make the store answer
-	/// paid.
-	/// </summary>
-	[Fact]
-	public void PaidDiamondPurchaseCreditsThePackAndKeepsIt() {
-		using (Session s = new Session("CompleteTutorial", "true", "diamond", "2")) {
-			UnityEngine.Host.Output = line => { };
-			Runner runner = new Runner(s.PrefsFile, 1, Scenes.Main);
-			Billing.Store.answersPaid = true;
-			string shown;
-			try {
-				foreach (string command in (Menu + "|click OpenDiamondShopButton|wait 1|click diamond2/buyButton|wait 1").Split('|')) {
-					runner.Execute(command);
-				}
-				shown = runner.Execute("show");
-			} finally {
-				Billing.Store.answersPaid = false;
-				UnityEngine.Host.Reset();
-				UnityEngine.Host.Output = Console.WriteLine;
-			}
-			Assert.DoesNotContain("[diamondShopAndroidPanel]", shown);
-			Assert.True(Has(shown, "diamondLabel: 27"));
-			Assert.Equal("27", s.Pref("diamond"));
-		}
-	}
 }

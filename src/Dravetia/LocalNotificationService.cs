@@ -101,28 +101,35 @@ namespace Dravetia
 
         public static void SetNextMaxEnergy(int second, string message)
         {
+            LocalNotification.Schedule(second, message);
         }
 
         public static void SetWeeklyScheduled(TimeSpan nextWeeklyEnd, string message)
         {
+            LocalNotification.Schedule((int)nextWeeklyEnd.TotalSeconds, message);
         }
 
 
         public static void SetDailyRewardAlert(int hour, int minutes, string message)
         {
+            LocalNotification.ScheduleDaily(hour, minutes, message);
         }
 
         public static void SetNextPlay(int second, string message)
         {
+            LocalNotification.Schedule(second, message);
         }
 
         public static void SetNextOpenTreasureChest(int second, string message)
         {
+            LocalNotification.Schedule(second, message);
         }
 
 
         public static void ClearAndSetScheduled(int nextMaxEnergy, TimeSpan nextWeeklyEnd,bool isConnected)
         {
+            // What an earlier reply scheduled is dropped first, also when reminders are now off.
+            LocalNotification.CancelAll();
             if (isLocalNotification)
             {
                 if (isConnected)
