@@ -156,7 +156,7 @@ public class MailRequest : MonoBehaviour {
 
 	/// <summary>
 	/// Sends one redeem request and one send-back request for the whole mailbox; neither has a
-	/// callback, so the entries stay listed.
+	/// callback: each row goes when the deletion of its request reaches its button (OnDeleteRequest).
 	/// </summary>
 	public void AcceptAll(){
 		if(mailList.Count > 0){

@@ -2,16 +2,30 @@ using UnityEngine;
 
 /// <summary>
 /// The rewarded-video chest button. It shows whether the chest is ready from VungleDravetiaManager's
-/// timer each time the menu shows it; back from a watched video it restarts that timer and shows the
-/// reward panel.
+/// timer each time the menu shows it; a tap on a ready chest plays the video, which takes the app to
+/// the background; back from it, it restarts that timer and shows the reward panel.
 /// </summary>
 public class RewardButtonController : MonoBehaviour {
 
 	public GameObject readyObject;
 	public GameObject waitObject;
 
+	void Start() {
+		VungleDravetiaManager.Init(OnVideoStart);
+	}
+
 	void OnEnable() {
 		UpdateRewardTime();
+	}
+
+	void OnClick() {
+		if (VungleDravetiaManager.GetTime() >= VungleDravetiaManager.period) {
+			VungleDravetiaManager.OpenVungle();
+		}
+	}
+
+	void OnVideoStart() {
+		GemStatic.gameController.isPauseWhileWatchVideo = true;
 	}
 
 	public void UpdateRewardTime() {
@@ -21,6 +35,7 @@ public class RewardButtonController : MonoBehaviour {
 	}
 
 	public void ResumeVideo() {
+		GemStatic.gameController.isPauseWhileWatchVideo = false;
 		VungleDravetiaManager.ResetTimeAfterWatched();
 		UpdateRewardTime();
 		GemStatic.gameController.ShowReward();

@@ -317,6 +317,14 @@ public class Socket
 	private static void OnGetFriendListCompleted (FBResult respond) {
 		IDictionary respondData=(IDictionary)Json.jsonDecode(respond.Text);
 		friendList=(IList)respondData["data"];
+		// Invitations are for the friends who don't play yet: drop the players (scoreboardList).
+		for(int i=friendList.Count-1;i>=0;i--)
+		{
+			if((","+scoreboardList+",").Contains(","+((IDictionary)friendList[i])["id"]+","))
+			{
+				friendList.RemoveAt(i);
+			}
+		}
 	}
 	#endregion
 	
@@ -461,6 +469,16 @@ public class Socket
 			onPayment(ConnectionStatus.Success,Json.jsonEncode(param));
 		}
 		Dravetia.LumosAnalytic.SendEvent("Shop",productIdentifier);
+		OnPlayHavenVGPCompleted(PlayHaven.PurchaseResolution.Buy,productIdentifier,quantity);
+	}
+	
+	// A purchase PlayHaven presented reports how it ended, once.
+	private static void OnPlayHavenVGPCompleted (PlayHaven.PurchaseResolution status, string productIdentifier, int quantity) {
+		if(onPlayHavenVGP!=null)
+		{
+			onPlayHavenVGP(status,productIdentifier,string.Empty,quantity);
+			onPlayHavenVGP=null;
+		}
 	}
 	
 	public static void RequestPlayHavenVGP (string productIdentifier, int quantity, PlayHavenVGP callback) {
@@ -863,11 +881,12 @@ public class Socket
 		Billing.Store.Purchase(productIdentifier,quantity,OnPaymentSuccessful,OnPaymentCancelled);
 	}
 	
-	private static void OnPaymentCancelled () {
+	private static void OnPaymentCancelled (string productIdentifier, int quantity) {
 		if(onPayment!=null)
 		{
 			onPayment(ConnectionStatus.Cancel,string.Empty);
 		}
+		OnPlayHavenVGPCompleted(PlayHaven.PurchaseResolution.Cancel,productIdentifier,quantity);
 	}
 	
 	public static void RequestShareScore (int score) {

@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// Facebook mode: the login and logout buttons (in the option panel, and the login banner row that ends the
-/// friends' ranking offline), the rows of the mailbox the launch fills in Facebook mode, the weekly rank
-/// popups' labels. The data come from the Facebook stand-in and the game server stand-in.
+/// friends' ranking offline), the weekly rank popups' labels, the invite popup, the mailbox (its rows, Accept
+/// All, the mail count badges) and the ask-for-hearts buttons. The data come from the Facebook stand-in and
+/// the game server stand-in.
 /// </summary>
 public partial class MainScene {
 
@@ -62,11 +63,37 @@ public partial class MainScene {
 		errorButton.errorPanel = gc.errorPanel;
 		errorButton.errorButtonLabel = SceneBuilder.Label(error.errorButton, "Label").gameObject;
 
-		// The mailbox: the launch in Facebook mode reads the requests into rows.
+		BuildMail();
+	}
+
+	/// <summary>
+	/// The mailbox (a row per request: accept a heart or send one back; Accept All; close), the mail count
+	/// on the menu's mail button and in the power-up shop, and the ask-for-hearts buttons.
+	/// </summary>
+	void BuildMail() {
 		MailRequest mail = gameControllerObj.GetComponent<MailRequest>();
+		MailController box = gc.mailPanel.GetComponent<MailController>();
 		mail.mailController = gc.mailPanel;
-		MailRow(b.Prefab("GetHeartMailObject", "Mail/GetHeartMailObject"), "RedeemButton", typeof(RedeemButton));
-		MailRow(b.Prefab("SendBackMailObject", "Mail/SendBackMailObject"), "SendBackButton", typeof(SendBackButton));
+		box.mailListPanel = SceneBuilder.Add<UIPanel>(SceneBuilder.Child(gc.mailPanel, "mailListPanel")).gameObject;
+		mail.mailListGrid = box.mailListGrid = SceneBuilder.Add<UIGrid>(SceneBuilder.Child(box.mailListPanel, "mailListGrid")).gameObject;
+		mail.mailNumLabel = box.mailNumLabel = SceneBuilder.Label(gc.mailPanel, "mailNumLabel").gameObject;
+		SceneBuilder.Button(gc.mailPanel, "AcceptAllButton", gameControllerObj, "AcceptAll");
+		SceneBuilder.Add<CloseShowMenu>(SceneBuilder.Button(gc.mailPanel, "closeButton"));
+		MailRow(b.Prefab("GetHeartMailObject", "Mail/GetHeartMailObject"), "RedeemButton", typeof(RedeemButton), "Accept");
+		MailRow(b.Prefab("SendBackMailObject", "Mail/SendBackMailObject"), "SendBackButton", typeof(SendBackButton), "Send");
+
+		GameObject mailButton = gc.menuPanel.transform.Find("MailButton").gameObject;
+		mail.mailNumMenu = SceneBuilder.Child(mailButton, "mailNumMenu");
+		mail.mailNumMenuLabel = SceneBuilder.Label(mail.mailNumMenu, "mailNumMenuLabel").gameObject;
+		mail.mailNumPowerUp = SceneBuilder.Child(gc.powerUpPanel, "mailNumPowerUp");
+		mail.mailNumPowerUpLabel = SceneBuilder.Label(mail.mailNumPowerUp, "mailNumPowerUpLabel").gameObject;
+
+		// Asking friends for hearts: in the heart shop, and on the friends' ranking's free-lives row.
+		foreach (GameObject parent in new[] { gc.heartShopPanel, (GameObject)Resources.Load("Score/FreeLiveObject") }) {
+			GameObject ask = SceneBuilder.Button(parent, "AskHeartButton");
+			SceneBuilder.Add<AskHeartButton>(ask);
+			SceneBuilder.Label(ask, "Label", "Ask friends for hearts");
+		}
 	}
 
 	static void AddOnce<T>(GameObject go) where T : Component {
@@ -76,14 +103,14 @@ public partial class MainScene {
 	}
 
 	/// <summary>A mail row: what RedeemMail and SendBackMail find in it.</summary>
-	static void MailRow(GameObject row, string buttonName, System.Type buttonScript) {
+	static void MailRow(GameObject row, string buttonName, System.Type buttonScript, string buttonText) {
 		SceneBuilder.Label(row, "NameLabel");
 		SceneBuilder.Label(row, "MessageLabel");
 		GameObject button = SceneBuilder.Button(row, buttonName);
 		SceneBuilder.Add<UIButton>(button);
 		SceneBuilder.Add<UIImageButton>(button);
 		SceneBuilder.Add(button, buttonScript);
-		SceneBuilder.Label(button, "Label");
+		SceneBuilder.Label(button, "Label", buttonText);
 		GameObject picture = SceneBuilder.Child(row, "Picture");
 		SceneBuilder.Add<UITexture>(picture);
 		SceneBuilder.Add<FacebookImageController>(picture);

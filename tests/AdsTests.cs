@@ -36,6 +36,16 @@ public class AdsTests {
 	}
 
 	[Fact]
+	public void WatchingTheChestVideoShowsTheRewardAndTheChestWaits() {
+		using (Session s = new Session("CompleteTutorial", "true")) {
+			List<string> shows = s.Run(Commands(Launch, new[] { "click RewardButton", "pause", "resume", "wait 1" }));
+			Assert.Contains("Vungle incentivized video shown", s.Output);
+			Assert.Contains("[rewardPanel]", shows[0]);
+			Assert.Contains("waitObject: Wait", shows[0]);
+		}
+	}
+
+	[Fact]
 	public void SpendingAHeartSchedulesTheRefillNotification() {
 		using (Session s = new Session("CompleteTutorial", "true")) {
 			s.Run(Commands(Launch, StartRound));
@@ -106,6 +116,7 @@ public class AdsTests {
 			runner.Execute("wait 2");
 			Assert.Contains("buy Diamond", output);
 			Assert.Contains("Store: no store here; swapcats_diamond_20 x1 cancelled", output);
+			Assert.Contains("PlayHaven purchase resolution Cancel", output);
 			Assert.Contains("diamondLabel: 0", Runner.Show());
 
 			PlayerPrefs.SetString("vungleLastUpdate", DateTime.UtcNow.AddSeconds(-600).ToString());

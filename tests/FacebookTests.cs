@@ -18,11 +18,11 @@ public class FacebookTests : IDisposable {
 		"{\"id\":\"1001\",\"name\":\"Ann Lee\",\"friends\":[\"1002\"],\"plays\":true,\"coin\":1200,\"diamond\":8,\"score\":45000,\"level\":3,\"percent\":40,\"energy\":3}," +
 		"{\"id\":\"1002\",\"name\":\"Ben Cole\",\"friends\":[\"1001\"],\"plays\":true,\"coin\":3000,\"diamond\":2,\"score\":52000,\"level\":4,\"percent\":10,\"energy\":5}]}";
 
-	readonly string dataFile = Path.Combine(Path.GetTempPath(), "fb-" + Guid.NewGuid().ToString("N") + ".json");
+	internal readonly string dataFile = Path.Combine(Path.GetTempPath(), "fb-" + Guid.NewGuid().ToString("N") + ".json");
 	Process server;
 
 	/// <summary>A session in Facebook mode or not, pointed at the server and the data file.</summary>
-	Session Start(string url, params string[] prefs) {
+	internal Session Start(string url, params string[] prefs) {
 		Session s = new Session(prefs);
 		s.Environment["GAME_SERVER_URL"] = url;
 		s.Environment["GAME_FB_DATA"] = dataFile;
@@ -30,7 +30,7 @@ public class FacebookTests : IDisposable {
 	}
 
 	/// <summary>Writes the data file (the example test users unless given) and starts the server on it; returns its URL.</summary>
-	string Serve(string users = null, int error = 0) {
+	internal string Serve(string users = null, int error = 0) {
 		File.WriteAllText(dataFile, users ?? File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "testusers.json")));
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();

@@ -7,14 +7,14 @@ namespace Billing {
 	public static class Store {
 		public static bool answersPaid;
 
-		// Answers at once: onPaid(productId, quantity) when a test asked for it, else onCancelled().
-		public static void Purchase(string productId, int quantity, Action<string, int> onPaid, Action onCancelled) {
+		// Answers at once: onPaid(productId, quantity) when a test asked for it, else onCancelled(productId, quantity).
+		public static void Purchase(string productId, int quantity, Action<string, int> onPaid, Action<string, int> onCancelled) {
 			if (answersPaid) {
 				UnityEngine.Debug.Log("Store: " + productId + " x" + quantity + " paid (set by a test)");
 				onPaid(productId, quantity);
 			} else {
 				UnityEngine.Debug.Log("Store: no store here; " + productId + " x" + quantity + " cancelled");
-				onCancelled();
+				onCancelled(productId, quantity);
 			}
 		}
 	}
