@@ -1861,7 +1861,7 @@ public class GameController : MonoBehaviour
     {
         Debug.Log("Show Weekly Friend");
         // Reported at 100 percent each time a friend rank is shown, not only the first time.
-        GameCenter.ReportAchievementProgress("swapcats_swapcats_first_medal", 100);
+        GameCenter.ReportAchievementProgress("swapcats_first_medal", 100);
 
         SetWeeklyFriend(true, HideWeeklyFriend);
         SetLoading(false);

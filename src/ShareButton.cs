@@ -13,11 +13,12 @@ public class ShareButton : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Runs every frame, so the button hides or shows as soon as the login type changes away
-		// from or back to Facebook.
-		if(PlayerManager.identifierType != IdentifierType.Facebook){
-			NGUITools.SetActive(gameObject, false);
-		} else {
-			NGUITools.SetActive(gameObject, true);
+		// from or back to Facebook. It hides its parts and its collider, not its own object, which
+		// would then get no Update to show it again.
+		bool isFacebook = PlayerManager.identifierType == IdentifierType.Facebook;
+		collider.enabled = isFacebook;
+		foreach(Transform part in transform){
+			NGUITools.SetActive(part.gameObject, isFacebook);
 		}
 	}
 	

@@ -59,6 +59,7 @@ public partial class MainScene {
 		BuildOptions();
 		BuildFacebook();
 		BuildResult();
+		BuildShare();
 
 		SceneBuilder.Set(gemStatic, "boardPublic", board);
 		SceneBuilder.Set(gemStatic, "playerObjPublic", player);
@@ -163,7 +164,7 @@ public partial class MainScene {
 		SceneBuilder.Add<OpenOption>(SceneBuilder.Button(menu, "OptionButton"));
 		SceneBuilder.Add<OpenMailBox>(SceneBuilder.Button(menu, "MailButton"));
 		SceneBuilder.Add<HowToPlayButton>(SceneBuilder.Button(menu, "HowToPlayButton"));
-		gc.rewardButton = SceneBuilder.Child(menu, "RewardButton");
+		gc.rewardButton = SceneBuilder.Button(menu, "RewardButton");
 		SceneBuilder.Add<RewardButtonController>(gc.rewardButton);
 
 		// The rankings: friends' and global lists with their tabs and the weekly countdown.
