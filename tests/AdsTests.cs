@@ -12,15 +12,6 @@ public class AdsTests {
 	static readonly string[] StartRound = { "click PlayButton", "wait 1", "click Play2Button", "wait 8" };
 	static readonly string[] Round = { "click PlayButton", "wait 1", "click Play2Button", "wait 8", "wait 75", "click CloseResultButton", "wait 5" };
 
-	static string[] Commands(params string[][] parts) {
-		List<string> all = new List<string>();
-		foreach (string[] part in parts) {
-			all.AddRange(part);
-		}
-		all.Add("show");
-		return all.ToArray();
-	}
-
 	static int Count(string output, string line) {
 		return Regex.Matches(output, "^" + Regex.Escape(line) + "$", RegexOptions.Multiline).Count;
 	}
@@ -28,7 +19,7 @@ public class AdsTests {
 	[Fact]
 	public void LaunchEndsWithDailyPromotionAndShowsTheChestReady() {
 		using (Session s = new Session("CompleteTutorial", "true")) {
-			List<string> shows = s.Run(Commands(Launch));
+			List<string> shows = s.Run(Launch, "show");
 			Assert.Contains("readyObject: Open", shows[0]);
 			Assert.DoesNotContain("waitObject", shows[0]);
 			Assert.EndsWith("PlayHaven request daily_promotion", s.Output.Substring(0, s.Output.IndexOf(Runner.ShowBegin)).TrimEnd());
@@ -38,7 +29,7 @@ public class AdsTests {
 	[Fact]
 	public void WatchingTheChestVideoShowsTheRewardAndTheChestWaits() {
 		using (Session s = new Session("CompleteTutorial", "true")) {
-			List<string> shows = s.Run(Commands(Launch, new[] { "click RewardButton", "pause", "resume", "wait 1" }));
+			List<string> shows = s.Run(Launch, new[] { "click RewardButton", "pause", "resume", "wait 1" }, "show");
 			Assert.Contains("Vungle incentivized video shown", s.Output);
 			Assert.Contains("[rewardPanel]", shows[0]);
 			Assert.Contains("waitObject: Wait", shows[0]);
@@ -48,7 +39,7 @@ public class AdsTests {
 	[Fact]
 	public void SpendingAHeartSchedulesTheRefillNotification() {
 		using (Session s = new Session("CompleteTutorial", "true")) {
-			s.Run(Commands(Launch, StartRound));
+			s.Run(Launch, StartRound, "show");
 			// Full hearts do not regenerate: 4 left after the spend gives one whole period of 480 s.
 			string[] spent = s.Output.Substring(s.Output.IndexOf("Use Heart")).Split('\n');
 			Assert.Equal("LocalNotification cleared 0", spent[1]);
@@ -59,7 +50,7 @@ public class AdsTests {
 	[Fact]
 	public void NotificationsOffOnlyClears() {
 		using (Session s = new Session("CompleteTutorial", "true", "isLocalNotification", "0")) {
-			s.Run(Commands(Launch, StartRound));
+			s.Run(Launch, StartRound, "show");
 			Assert.Contains("Use Heart", s.Output);
 			Assert.Equal(2, Count(s.Output, "LocalNotification cleared 0"));
 			Assert.DoesNotContain("LocalNotification in", s.Output);
@@ -69,11 +60,11 @@ public class AdsTests {
 	[Fact]
 	public void GameCompleteOnceWithinThePeriodThenMoreGamesWithNoHeartLeft() {
 		using (Session s = new Session("CompleteTutorial", "true", "level", "3", "score", "100000", "currentenergy", "3", "lastUpdate", DateTime.Now.ToString())) {
-			s.Run(Commands(Launch, Round, Round));
+			s.Run(Launch, Round, Round, "show");
 			Assert.Equal(1, Count(s.Output, "PlayHaven request game_complete"));
 			Assert.Equal(1, Count(s.Output, "Not Show Big ADS Android."));
 			Assert.Equal(0, Count(s.Output, "PlayHaven request more_games"));
-			s.Run(Commands(Launch, Round));
+			s.Run(Launch, Round, "show");
 			Assert.Equal(1, Count(s.Output, "PlayHaven request more_games"));
 			Assert.Equal(0, Count(s.Output, "PlayHaven request game_complete"));
 		}
@@ -82,7 +73,7 @@ public class AdsTests {
 	[Fact]
 	public void BuyingHeartsSendsTheShopEvent() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "10", "currentenergy", "1", "lastUpdate", DateTime.Now.ToString())) {
-			s.Run(Commands(Launch, new[] { "click OpenHeartShopButton", "wait 1", "click heartPack/buyButton", "wait 2" }));
+			s.Run(Launch, new[] { "click OpenHeartShopButton", "wait 1", "click heartPack/buyButton", "wait 2" }, "show");
 			Assert.Equal(1, Count(s.Output, "Lumos Shop energypack"));
 		}
 	}

@@ -6,16 +6,10 @@ public class OptionsTests {
 
 	static readonly string[] ToOptions = { "wait 2", "click StartButton", "wait 2", "click OptionButton" };
 
-	static string[] Then(params string[] commands) {
-		List<string> all = new List<string>(ToOptions);
-		all.AddRange(commands);
-		return all.ToArray();
-	}
-
 	[Fact]
 	public void MusicOffAndThePickedLanguageAreKeptAcrossStarts() {
 		using (Session s = new Session("CompleteTutorial", "true")) {
-			List<string> shows = s.Run(Then("show", "click BGMButton", "click LanguagePopup", "show", "click Thai", "show", "click optionPanel/closeButton", "wait 1", "show"));
+			List<string> shows = s.Run(ToOptions, "show", "click BGMButton", "click LanguagePopup", "show", "click Thai", "show", "click optionPanel/closeButton", "wait 1", "show");
 			Assert.Contains("bgmLabel: on", shows[0]);
 			Assert.Contains("languageLabel: English", shows[0]);
 			Assert.Contains("Label: Facebook Login", shows[0]);
@@ -28,7 +22,7 @@ public class OptionsTests {
 			Assert.Equal("false", s.Pref("BGM_On"));
 			Assert.Equal("Thai", s.Pref("Language"));
 
-			shows = s.Run(Then("show", "click EFXButton", "click EFXButton", "show"));
+			shows = s.Run(ToOptions, "show", "click EFXButton", "click EFXButton", "show");
 			Assert.Contains("bgmLabel: off", shows[0]);
 			Assert.Contains("efxLabel: on", shows[0]);
 			Assert.Contains("languageLabel: Thai", shows[0]);
@@ -51,9 +45,7 @@ public class OptionsTests {
 	public void GameCenterButtonShowsTheScoreReportedAfterSignInAndResetClearsAchievements() {
 		using (Session s = new Session("CompleteTutorial", "true")) {
 			s.Scene = "SocketTest";
-			List<string> commands = new List<string> { "gui Socket Init", "gui Request Send Score", "click LoadGameButton" };
-			commands.AddRange(Then("click GameCenterButton", "click ResetGameCenterButton"));
-			s.Run(commands.ToArray());
+			s.Run("gui Socket Init", "gui Request Send Score", "click LoadGameButton", ToOptions, "click GameCenterButton", "click ResetGameCenterButton");
 			Assert.Contains("Leaderboard UI: swapcats 500", s.Output);
 			Assert.Contains("Achievements reset", s.Output);
 		}

@@ -10,15 +10,11 @@ public class ResultTests {
 	// From the time-up at 77 s: settle, last bonus, result count-up, then the first popup by 95 s.
 	static readonly string[] ToPopups = ToPlay.Concat(new[] { "wait 78" }).ToArray();
 
-	static string[] Then(string[] first, params string[] more) {
-		return first.Concat(more).ToArray();
-	}
-
 	[Fact]
 	public void TimeUpNearTheBestOffersExtraTimeBuyingTakesThreeDiamondsAndGivesTenSeconds() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "10", "score", "200000")) {
-			List<string> shows = s.Run(Then(ToPlay, "click AutoPlay", "wait 65", "show", "click BuyExtraTimeButton", "show",
-				"wait 3", "show", "wait 11", "show"));
+			List<string> shows = s.Run(ToPlay, "click AutoPlay", "wait 65", "show", "click BuyExtraTimeButton", "show",
+				"wait 3", "show", "wait 11", "show");
 			Assert.Contains("timeoutImage: Time up", shows[0]);
 			Assert.Contains("[extraTimePanel]", shows[0]);
 			Assert.Contains("highScoreExtraLabel: highscore | 200,000", shows[0]);
@@ -39,7 +35,7 @@ public class ResultTests {
 	[Fact]
 	public void DecliningTheOfferEndsTheRoundAndKeepsTheDiamonds() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "10", "score", "200000")) {
-			List<string> shows = s.Run(Then(ToPlay, "click AutoPlay", "wait 65", "click CloseExtraTime", "wait 25", "show"));
+			List<string> shows = s.Run(ToPlay, "click AutoPlay", "wait 65", "click CloseExtraTime", "wait 25", "show");
 			Assert.DoesNotContain("nothing active named CloseExtraTime", s.Output);
 			Assert.Contains("[levelUpPanel]", shows[0]);
 			Assert.Contains("diamondLabel: 11", shows[0]);
@@ -51,7 +47,7 @@ public class ResultTests {
 	[Fact]
 	public void WithTooFewDiamondsThereIsNoOffer() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "2", "score", "200000")) {
-			List<string> shows = s.Run(Then(ToPlay, "click AutoPlay", "wait 65", "show"));
+			List<string> shows = s.Run(ToPlay, "click AutoPlay", "wait 65", "show");
 			Assert.Contains("timeoutImage: Time up", shows[0]);
 			Assert.DoesNotContain("[extraTimePanel]", shows[0]);
 			Assert.DoesNotContain("Pass 1", s.Output);
@@ -62,8 +58,8 @@ public class ResultTests {
 	public void TheRoundEndsWithTheResultHighScoreAndLevelUpThenTheMenuWithTheNewValues() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "10", "coin", "500")) {
 			// One tap that makes a line (seed 1), then the round runs out; the result is closed early.
-			List<string> shows = s.Run(Then(ToPlay, "tap 5 2", "wait 68", "show", "click CloseResultButton", "wait 1", "show",
-				"wait 10", "show", "click CloseHighScore", "wait 1", "show", "click CloseLevelUp", "wait 1", "show"));
+			List<string> shows = s.Run(ToPlay, "tap 5 2", "wait 68", "show", "click CloseResultButton", "wait 1", "show",
+				"wait 10", "show", "click CloseHighScore", "wait 1", "show", "click CloseLevelUp", "wait 1", "show");
 			Assert.Contains("[resultPanel]", shows[0]);
 			Assert.Contains("scoreResult: 3,510", shows[0]);
 			Assert.Contains("bonusScoreResult: 35", shows[0]);
@@ -84,8 +80,8 @@ public class ResultTests {
 	[Fact]
 	public void ReachingLevelFourAsksForAReviewTheButtonGivesThreeDiamondsOpensTheStoreAndResumeCloses() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "10", "level", "3", "percent", "80")) {
-			List<string> shows = s.Run(Then(ToPopups, "click CloseLevelUp", "wait 1", "show", "click ReviewButton", "wait 1", "show",
-				"pause", "resume", "wait 1", "show"));
+			List<string> shows = s.Run(ToPopups, "click CloseLevelUp", "wait 1", "show", "click ReviewButton", "wait 1", "show",
+				"pause", "resume", "wait 1", "show");
 			Assert.Contains("[reviewPanel]", shows[0]);
 			Assert.Contains("diamondLabel: 11", shows[0]);
 			Assert.Contains("diamondLabel: 14", shows[1]);
@@ -99,7 +95,7 @@ public class ResultTests {
 	[Fact]
 	public void ReachingLevelFiveUnlocksExtraTimeAndSkippingThePageLikeGivesNothing() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "10", "level", "4", "percent", "86")) {
-			List<string> shows = s.Run(Then(ToPopups, "show", "click CloseLevelUp", "wait 1", "show", "click SkipFacebookButton", "wait 1", "show"));
+			List<string> shows = s.Run(ToPopups, "show", "click CloseLevelUp", "wait 1", "show", "click SkipFacebookButton", "wait 1", "show");
 			Assert.Contains("powerupUnlock2: Unlocked: Extra Time", shows[0]);
 			Assert.Contains("[facebookLikePanel]", shows[1]);
 			Assert.Contains("[menuPanel]", shows[2]);

@@ -12,15 +12,11 @@ public class RoundTests {
 	// From the shop's play button: 2 s heart, 4 s loading, then Ready and Go; the timer runs after 10 s.
 	static readonly string[] ToPlay = ToShop.Concat(new[] { "click Play2Button", "wait 12" }).ToArray();
 
-	static string[] Then(string[] first, params string[] more) {
-		return first.Concat(more).ToArray();
-	}
-
 	[Fact]
 	public void PlayPaysForThePowerUpSpendsAHeartThenLoadingBannerReadyGoAndTheTimerRuns() {
 		using (Session s = new Session(Prefs)) {
-			List<string> shows = s.Run(Then(ToShop, "show", "click CheckboxHint", "click Play2Button", "wait 1", "show",
-				"wait 5.5", "show", "wait 1.5", "show", "wait 1.5", "show", "wait 3", "show"));
+			List<string> shows = s.Run(ToShop, "show", "click CheckboxHint", "click Play2Button", "wait 1", "show",
+				"wait 5.5", "show", "wait 1.5", "show", "wait 1.5", "show", "wait 3", "show");
 			Assert.Contains("[powerUpPanel]", shows[0]);
 			Assert.Contains("hintPriceLabel: 50", shows[0]);
 			Assert.Contains("LockLabel: Time: level 5", shows[0]);
@@ -39,8 +35,8 @@ public class RoundTests {
 	[Fact]
 	public void TooFewCoinsOpensTheCoinShopAndClosingTheShopReturnsToTheMenu() {
 		using (Session s = new Session("CompleteTutorial", "true", "coin", "10", "level", "3")) {
-			List<string> shows = s.Run(Then(ToShop, "click CheckboxHint", "click Play2Button", "wait 1", "show",
-				"click ClosePowerUpButton", "wait 1", "show"));
+			List<string> shows = s.Run(ToShop, "click CheckboxHint", "click Play2Button", "wait 1", "show",
+				"click ClosePowerUpButton", "wait 1", "show");
 			Assert.Contains("[coinShopPanel]", shows[0]);
 			Assert.Contains("coinLabel: 10", shows[0]);
 			Assert.Contains("hearts: 5/5", shows[0]);
@@ -52,7 +48,7 @@ public class RoundTests {
 	[Fact]
 	public void ATapThatMakesNoLineOnlyMissesATapThatMakesOneClearsItAndScores() {
 		using (Session s = new Session(Prefs)) {
-			List<string> shows = s.Run(Then(ToPlay, "show", "tap 0 0", "wait 0.5", "show", "tap 5 2", "wait 0.5", "show"));
+			List<string> shows = s.Run(ToPlay, "show", "tap 0 0", "wait 0.5", "show", "tap 5 2", "wait 0.5", "show");
 			string[] grid = Grid(shows[0]);
 			// The seeded board: the hand cat makes a line at 5 2 and none at 0 0.
 			Assert.False(MakesLine(grid, Hand(shows[0]), 0, 0));
@@ -67,7 +63,7 @@ public class RoundTests {
 	[Fact]
 	public void AutoPlaySwapsByItselfStartsFeverAndPassingTheLadderPaysCoins() {
 		using (Session s = new Session(Prefs.Concat(new[] { "score", "100" }).ToArray())) {
-			List<string> shows = s.Run(Then(ToPlay, "click AutoPlay", "wait 6", "show"));
+			List<string> shows = s.Run(ToPlay, "click AutoPlay", "wait 6", "show");
 			Assert.Contains("Auto-Play:ON", shows[0]);
 			Assert.DoesNotContain("scoreLabel: 0", shows[0]);
 			Assert.Contains("feverFrame: Fever!", shows[0]);
@@ -78,8 +74,8 @@ public class RoundTests {
 	[Fact]
 	public void PauseFreezesTimerAndTapsContinueResumesMainMenuKeepsTheHeartSpent() {
 		using (Session s = new Session(Prefs)) {
-			List<string> shows = s.Run(Then(ToPlay, "click PauseButton", "show", "tap 5 2", "wait 3", "show",
-				"click ContinueButton", "wait 2", "show", "click PauseButton", "wait 1", "click MainMenuButton", "wait 2", "show"));
+			List<string> shows = s.Run(ToPlay, "click PauseButton", "show", "tap 5 2", "wait 3", "show",
+				"click ContinueButton", "wait 2", "show", "click PauseButton", "wait 1", "click MainMenuButton", "wait 2", "show");
 			Assert.Contains("[pausePanel]", shows[0]);
 			Assert.Equal(Timer(shows[0]), Timer(shows[1]));
 			Assert.Equal(Grid(shows[0]), Grid(shows[1]));
@@ -94,7 +90,7 @@ public class RoundTests {
 	[Fact]
 	public void ThePKeyResumesAPausedRound() {
 		using (Session s = new Session(Prefs)) {
-			List<string> shows = s.Run(Then(ToPlay, "click PauseButton", "show", "key P", "wait 2", "show"));
+			List<string> shows = s.Run(ToPlay, "click PauseButton", "show", "key P", "wait 2", "show");
 			Assert.Contains("[pausePanel]", shows[0]);
 			Assert.DoesNotContain("[pausePanel]", shows[1]);
 			Assert.True(Timer(shows[1]) < Timer(shows[0]));

@@ -28,8 +28,12 @@ public sealed class Session : IDisposable {
 		File.WriteAllText(PrefsFile, JsonSerializer.Serialize(values));
 	}
 
-	/// <summary>Starts the game, carries out the commands and quits; returns what the `show`s printed.</summary>
-	public List<string> Run(params string[] commands) {
+	/// <summary>
+	/// Starts the game, carries out the commands (each part a command or an array of them) and quits;
+	/// returns what the `show`s printed.
+	/// </summary>
+	public List<string> Run(params object[] parts) {
+		IEnumerable<string> commands = parts.SelectMany(part => part as string[] ?? new[] { (string)part });
 		ProcessStartInfo info = new ProcessStartInfo("dotnet") {
 			RedirectStandardInput = true,
 			RedirectStandardOutput = true,

@@ -27,10 +27,6 @@ public class ShareTests : IDisposable {
 		return ",\"bonuspowerup\":{\"powerupid\":\"powerup_hint\",\"type\":\"coin\",\"price\":" + price + "}";
 	}
 
-	/// <summary>The commands in order: each part is a command or an array of them.</summary>
-	static string[] Then(params object[] parts) {
-		return parts.SelectMany(part => part as string[] ?? new[] { (string)part }).ToArray();
-	}
 
 	public void Dispose() {
 		fb.Dispose();
@@ -42,7 +38,7 @@ public class ShareTests : IDisposable {
 	[InlineData(500, "RejectDiscountButton", false, "1,200")]
 	public void TheOfferBeforeTheRoundIsTakenFreeBoughtOrRejectedThenTheRoundStarts(int price, string button, bool granted, string coins) {
 		using (Session s = fb.Start(fb.Serve(Users(Offer(price))), "CompleteTutorial", "true", "isConnected", "True")) {
-			List<string> shows = s.Run(Then(ToShop, "click Play2Button", "wait 8", "show", "click " + button, "wait 0.5", "show", "wait 1", "show"));
+			List<string> shows = s.Run(ToShop, "click Play2Button", "wait 8", "show", "click " + button, "wait 0.5", "show", "wait 1", "show");
 			Assert.Contains("[freePowerUpPanel]\n  panel1: Hint\n", shows[0]);
 			Assert.Contains(price == 0 ? "freePanel: Free!" : "priceLabel: 500\n  coinIcon: coins", shows[0]);
 			Assert.DoesNotContain("[freePowerUpPanel]", shows[1]);
@@ -51,7 +47,7 @@ public class ShareTests : IDisposable {
 			Assert.Contains("coinPlayLabel: " + coins, shows[2]);
 			// The discount is charged on the server too; the offer is used up by the round.
 			Assert.Equal(button == "GetDiscountButton", s.Output.Contains("GetDiscount Completed"));
-			shows = s.Run(Then(ToShop, "show", "click Play2Button", "wait 8", "show"));
+			shows = s.Run(ToShop, "show", "click Play2Button", "wait 8", "show");
 			Assert.Contains("coinLabel: " + coins, shows[0]);
 			Assert.DoesNotContain("[freePowerUpPanel]", shows[1]);
 		}
@@ -60,7 +56,7 @@ public class ShareTests : IDisposable {
 	[Fact]
 	public void TooFewCoinsForTheDiscountOpensTheCoinShop() {
 		using (Session s = fb.Start(fb.Serve(Users(Offer(5000))), "CompleteTutorial", "true", "isConnected", "True")) {
-			List<string> shows = s.Run(Then(ToShop, "click Play2Button", "wait 8", "click GetDiscountButton", "wait 1", "show"));
+			List<string> shows = s.Run(ToShop, "click Play2Button", "wait 8", "click GetDiscountButton", "wait 1", "show");
 			Assert.Contains("[coinShopPanel]", shows[0]);
 			Assert.Contains("[freePowerUpPanel]", shows[0]);
 			Assert.Contains("coinLabel: 1,200", shows[0]);
@@ -71,9 +67,9 @@ public class ShareTests : IDisposable {
 	public void TheRoundsScoreGoesToTheServerAndItsReplyUpdatesTheRankingAndPopsUpHighScoreAndLevelUp() {
 		// The hint bought at the shop: its trigger is posted, and the same hint is not offered again for free.
 		using (Session s = fb.Start(fb.Serve(Users(Offer(0))), "CompleteTutorial", "true", "isConnected", "True")) {
-			List<string> shows = s.Run(Then(ToShop, "click CheckboxHint", "click Play2Button", "wait 8", "show", "wait 4",
+			List<string> shows = s.Run(ToShop, "click CheckboxHint", "click Play2Button", "wait 8", "show", "wait 4",
 				Round, "show", "click CloseHighScore", "wait 2", "show", "click levelUpPanel/ShareButton", "pause", "resume", "wait 2",
-				"click SkipReviewButton", "wait 2", "show"));
+				"click SkipReviewButton", "wait 2", "show");
 			Assert.DoesNotContain("[freePowerUpPanel]", shows[0]);
 			Assert.Contains("Facebook post /1001/swapcats:trigger powerup=https://swapcats.example/og/powerup.php?powerup=powerup_hint", s.Output);
 			Assert.Matches("\\[highScorePanel\\]\n  Label: Share\n  newHighScoreResult: [0-9,]+\n  oldHighScoreResult: 45,000", shows[1]);
@@ -107,9 +103,9 @@ public class ShareTests : IDisposable {
 	[Fact]
 	public void OfflineTheShareButtonHidesAndPostsNothingAndAfterALoginItComesBackAndSharesTheHighScore() {
 		using (Session s = fb.Start(fb.Serve(Users()), "CompleteTutorial", "true", "level", "3", "coin", "500")) {
-			List<string> shows = s.Run(Then(ToShop, "click Play2Button", "wait 12", Round, "show", "click highScorePanel/ShareButton",
+			List<string> shows = s.Run(ToShop, "click Play2Button", "wait 12", Round, "show", "click highScorePanel/ShareButton",
 				"click CloseHighScore", "wait 2", "click OptionButton", "wait 1", "click LoginFacebookButton", "wait 3", "click PlayButton", "wait 1",
-				"click Play2Button", "wait 12", Round, "show", "click highScorePanel/ShareButton", "pause", "resume", "wait 2", "show"));
+				"click Play2Button", "wait 12", Round, "show", "click highScorePanel/ShareButton", "pause", "resume", "wait 2", "show");
 			Assert.Contains("[highScorePanel]\n  newHighScoreResult:", shows[0]);
 			Assert.Contains("highScorePanel/ShareButton takes no click", s.Output);
 			string offline = s.Output.Split("Facebook login as")[0];
