@@ -227,6 +227,7 @@ public class StandaloneManager : MonoBehaviour
 
             level++;
             currentExp -= currentLevelExp;
+            currentLevelExp = (2 * level - 1) * expPerGame;
             myscore["level"] = level.ToString();
             PlayerPrefs.SetString("level", level.ToString());
             res["levelup"] = "True";
@@ -240,7 +241,7 @@ public class StandaloneManager : MonoBehaviour
                 res["currentenergy"] = PlayerPrefs.GetString("currentenergy");
             }
         }
-        // In the 270 example the level-up leaves 270-300 = -30 XP, about -10%.
+        // The percent is of the level reached: after a level-up, of the new level's requirement.
         float percent = currentExp / currentLevelExp * 100;
         myscore["percent"] = percent.ToString();
         PlayerPrefs.SetString("percent", percent.ToString());

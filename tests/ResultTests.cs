@@ -102,6 +102,8 @@ public class ResultTests {
 			Assert.Contains("diamondLabel: 11", shows[2]);
 			Assert.DoesNotContain("OpenURL", s.Output);
 			Assert.Equal("11", s.Pref("diamond"));
+			// 86% of level 4's 700 plus 100 leaves 2 past it: a percent of level 5's 900.
+			Assert.Equal(2f / 900 * 100, float.Parse(s.Pref("percent")), 3);
 		}
 	}
 }
