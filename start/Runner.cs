@@ -177,12 +177,7 @@ public class Runner {
 				if (hearts.Length > 0) {
 					text.Append("  hearts: ").Append(hearts.Count(h => h.heart_on.activeSelf)).Append("/").Append(hearts.Length).Append("\n");
 				}
-				foreach (GameObject go in Walk(panel.gameObject)) {
-					UILabel label = go.GetComponent<UILabel>();
-					if (label != null && !string.IsNullOrEmpty(label.text)) {
-						text.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " | ")).Append("\n");
-					}
-				}
+				AppendLabels(text, panel.gameObject);
 			}
 		}
 		GameObject board = GameObject.Find("Board");
@@ -205,12 +200,7 @@ public class Runner {
 				}
 			}
 			// The labels beside the board (the friends' ladder).
-			foreach (GameObject go in Walk(board.transform.parent.gameObject)) {
-				UILabel label = go.GetComponent<UILabel>();
-				if (label != null && !string.IsNullOrEmpty(label.text)) {
-					text.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " | ")).Append("\n");
-				}
-			}
+			AppendLabels(text, board.transform.parent.gameObject);
 		}
 		TutorialController tutorial = GemStatic.gameController == null || GemStatic.gameController.tutorialPanel == null ? null : GemStatic.gameController.tutorialPanel.GetComponent<TutorialController>();
 		if (tutorial != null && tutorial.gameObject.activeInHierarchy && tutorial.catGroup.transform.Find("00") != null) {
@@ -224,6 +214,16 @@ public class Runner {
 			}
 		}
 		return text.ToString().TrimEnd('\n');
+	}
+
+	/// <summary>The text of each active label under the object, a line each.</summary>
+	static void AppendLabels(StringBuilder text, GameObject root) {
+		foreach (GameObject go in Walk(root)) {
+			UILabel label = go.GetComponent<UILabel>();
+			if (label != null && !string.IsNullOrEmpty(label.text)) {
+				text.Append("  ").Append(go.name).Append(": ").Append(label.text.Replace("\n", " | ")).Append("\n");
+			}
+		}
 	}
 
 	/// <summary>The tutorial's cats, named by their row and column ("h" the hand), as a grid of letters.</summary>
