@@ -27,15 +27,8 @@ public partial class MainScene {
 		GameObject coinShop = gc.coinShopPanel;
 		CoinShopController coins = coinShop.GetComponent<CoinShopController>();
 		CloseButton(coinShop, coins);
-		for (int i = 0; i < 5; i++) {
-			string n = (i + 1).ToString();
-			PriceNode node = Pack(coinShop, "coin" + n, null, 0, 0);
+		foreach (PriceNode node in Packs(coinShop, coins, "coin", coinPacks, coinAmounts, Array.ConvertAll(coinPacks, float.Parse))) {
 			node.postfix_price = " diamonds";
-			SceneBuilder.Set(coins, "coin" + n, node.gameObject);
-			SceneBuilder.Set(coins, "itemName" + n, coinPacks[i]);
-			SceneBuilder.Set(coins, "amount" + n, coinAmounts[i]);
-			SceneBuilder.Set(coins, "price" + n, float.Parse(coinPacks[i]));
-			SceneBuilder.Set(coins, "bonusLabel" + n, string.Empty);
 		}
 
 		// Diamond shop: store packs named x_name_N (Socket.OnPaymentSuccessful credits N diamonds); GameController
@@ -43,15 +36,9 @@ public partial class MainScene {
 		GameObject diamondShop = gc.diamondShopPanel;
 		DiamondShopController diamonds = diamondShop.GetComponent<DiamondShopController>();
 		SceneBuilder.Bind(CloseButton(diamondShop, diamonds), diamondShop, "CloseDiamondPanel");
-		for (int i = 0; i < 5; i++) {
-			string n = (i + 1).ToString();
-			PriceNode node = Pack(diamondShop, "diamond" + n, null, 0, 0);
+		int[] diamondAmounts = Array.ConvertAll(diamondPacks, pack => int.Parse(pack.Split('_')[2]));
+		foreach (PriceNode node in Packs(diamondShop, diamonds, "diamond", diamondPacks, diamondAmounts, diamondPrices)) {
 			node.prefix_price = "$";
-			SceneBuilder.Set(diamonds, "diamond" + n, node.gameObject);
-			SceneBuilder.Set(diamonds, "itemName" + n, diamondPacks[i]);
-			SceneBuilder.Set(diamonds, "amount" + n, int.Parse(diamondPacks[i].Split('_')[2]));
-			SceneBuilder.Set(diamonds, "price" + n, diamondPrices[i]);
-			SceneBuilder.Set(diamonds, "bonusLabel" + n, string.Empty);
 		}
 		SceneBuilder.Add<PaymentManager>(b.Root("PaymentManager")).appProductIdentifiers = diamondPacks;
 
@@ -64,6 +51,21 @@ public partial class MainScene {
 		SceneBuilder.Add<ClickCallBack>(close);
 		SceneBuilder.Set(controller, "closeButton", close);
 		return close;
+	}
+
+	/// <summary>A shop's packs: each a node the controller fills from its item name, amount and price fields.</summary>
+	static PriceNode[] Packs(GameObject shop, Component controller, string field, string[] items, int[] amounts, float[] prices) {
+		PriceNode[] nodes = new PriceNode[items.Length];
+		for (int i = 0; i < items.Length; i++) {
+			string n = (i + 1).ToString();
+			nodes[i] = Pack(shop, field + n, null, 0, 0);
+			SceneBuilder.Set(controller, field + n, nodes[i].gameObject);
+			SceneBuilder.Set(controller, "itemName" + n, items[i]);
+			SceneBuilder.Set(controller, "amount" + n, amounts[i]);
+			SceneBuilder.Set(controller, "price" + n, prices[i]);
+			SceneBuilder.Set(controller, "bonusLabel" + n, string.Empty);
+		}
+		return nodes;
 	}
 
 	/// <summary>A pack: a PriceNode with its amount and price labels and a buy button sending Buy(item) to the shop.</summary>
