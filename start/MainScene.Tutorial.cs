@@ -38,8 +38,9 @@ public partial class MainScene {
 		// pixel, and the cats' lerps run in world units, so the group carries that scale.
 		controller.catGroup = SceneBuilder.Child(tutorial, "catGroup");
 		controller.catGroup.transform.localScale = Vector3.one * (2f / Scenes.ScreenHeight);
-		controller.head = SceneBuilder.Child(controller.catGroup, "head");
-		controller.head.transform.localPosition = new Vector3(0, -97f * 5, 0);
+		// The hand cat's marker stands beside the group, not in it: ClearAll destroys the group's children.
+		controller.head = SceneBuilder.Child(tutorial, "head");
+		controller.head.transform.localPosition = new Vector3(0, -97f * 5, 0) * (2f / Scenes.ScreenHeight);
 
 		GameObject block = b.Prefab("TutorialBlock");
 		TutorialBlock tutorialBlock = SceneBuilder.Add<TutorialBlock>(block);

@@ -51,10 +51,13 @@ public class TutorialTests {
 	}
 
 	[Fact]
-	public void ReplayFromHowToPlayEndsBackOnTheMenu() {
-		using (Session s = new Session("CompleteTutorial", "true")) {
-			List<string> shows = s.Run(ToTheTutorial.Concat(new[] { "click HowToPlayButton", "wait 2" }).Concat(ThroughTheSteps).ToArray());
+	public void ReplayAfterAFirstRunEndsBackOnTheMenu() {
+		using (Session s = new Session()) {
+			string[] toTheReplay = { "click SkipButton", "wait 1", "click StartButton", "wait 2", "click HowToPlayButton", "wait 2" };
+			List<string> shows = s.Run(ToTheTutorial.Concat(toTheReplay).Concat(ThroughTheSteps).ToArray());
 			Assert.Contains("Panel1Label", shows[0]);
+			Assert.Contains("Panel3Label", shows[1]);
+			Assert.Contains("_scoreLabel: 270\n", shows[1]);
 			Assert.Contains("_scoreLabel: 60,000", shows[7]);
 			Assert.Contains("[menuPanel]", shows[8]);
 			Assert.DoesNotContain("[tutorialPanel]", shows[8]);
