@@ -173,8 +173,10 @@ public partial class MainScene {
 		board.globalList = SceneBuilder.Child(board.gameObject, "globalList");
 		serverRequest.friendListController = SceneBuilder.Add<FriendListController>(board.friendList).gameObject;
 		serverRequest.globalListController = SceneBuilder.Add<GlobalListController>(board.globalList).gameObject;
-		board.friendButton = Tab(board.gameObject, "FriendTab", typeof(UpdateFriendScore));
-		board.globalButton = Tab(board.gameObject, "GlobalTab", typeof(UpdateGlobalScore));
+		// Both tabs write the one heading of the leaderboard.
+		GameObject heading = SceneBuilder.Label(board.gameObject, "tournamentLabel").gameObject;
+		board.friendButton = Tab(board.gameObject, "FriendTab", typeof(UpdateFriendScore), heading);
+		board.globalButton = Tab(board.gameObject, "GlobalTab", typeof(UpdateGlobalScore), heading);
 		// The countdown runs from the first frame, so it sits on an object that is always active.
 		board.serverTimer = serverRequest.weekTime = SceneBuilder.Add<ServerTimer>(SceneBuilder.Child(gameControllerObj, "weekTime")).gameObject;
 		foreach (string path in new[] { "Score/ScoreObject", "Score/GlobalScoreObject", "Score/ChallengeScoreObject" }) {
@@ -199,10 +201,12 @@ public partial class MainScene {
 		BuildAds();
 	}
 
-	GameObject Tab(GameObject parent, string name, Type script) {
+	GameObject Tab(GameObject parent, string name, Type script, GameObject heading) {
 		GameObject tab = SceneBuilder.Button(parent, name);
 		SceneBuilder.Add<UIButton>(tab);
-		SceneBuilder.Set(SceneBuilder.Add(tab, script), "leaderboardController", parent);
+		Component update = SceneBuilder.Add(tab, script);
+		SceneBuilder.Set(update, "leaderboardController", parent);
+		SceneBuilder.Set(update, "tournamentLabel", heading);
 		SceneBuilder.Label(tab, "Label", name == "FriendTab" ? "Friends" : "Global");
 		SceneBuilder.Child(tab, "Background");
 		return tab;

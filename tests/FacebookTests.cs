@@ -64,7 +64,7 @@ public class FacebookTests : IDisposable {
 	public void LoginShowsTheServersValuesAndRankingsAndLogoutReturnsToTheLocalOnes() {
 		using (Session s = Start(Serve(PlainUsers), "CompleteTutorial", "true", "coin", "50", "diamond", "1")) {
 			List<string> shows = s.Run("wait 2", "click StartButton", "wait 1", "show", "click LoginFacebookButton", "wait 2", "show",
-				"click OptionButton", "wait 1", "click LogoutFacebookButton", "wait 2", "show");
+				"click GlobalTab", "show", "click FriendTab", "show", "click OptionButton", "wait 1", "click LogoutFacebookButton", "wait 2", "show");
 			Assert.Contains("coinLabel: 50", shows[0]);
 			Assert.Contains("Log in with Facebook", shows[0]);
 			Assert.Contains("dayObject: -D", shows[0]);
@@ -77,10 +77,16 @@ public class FacebookTests : IDisposable {
 			Assert.Matches("dayObject: [0-6]D\n  hourObject: [0-9]{2}H", shows[1]);
 			Assert.DoesNotContain("Log in with Facebook", shows[1]);
 
-			Assert.Contains("coinLabel: 50", shows[2]);
-			Assert.Contains("NameLabel: Me", shows[2]);
-			Assert.DoesNotContain("Ben Cole", shows[2]);
-			Assert.Contains("dayObject: -D", shows[2]);
+			// Both tabs write the leaderboard's one heading.
+			Assert.Contains("tournamentLabel: world ranking Ends in", shows[2]);
+			Assert.DoesNotContain("weekly ranking", shows[2]);
+			Assert.Contains("tournamentLabel: weekly ranking Ends in", shows[3]);
+			Assert.DoesNotContain("world ranking", shows[3]);
+
+			Assert.Contains("coinLabel: 50", shows[4]);
+			Assert.Contains("NameLabel: Me", shows[4]);
+			Assert.DoesNotContain("Ben Cole", shows[4]);
+			Assert.Contains("dayObject: -D", shows[4]);
 			Assert.Equal("False", s.Pref("isConnected"));
 		}
 	}
