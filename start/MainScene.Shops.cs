@@ -11,7 +11,7 @@ public partial class MainScene {
 
 	static readonly string[] coinPacks = { "3", "10", "25", "50", "120" };
 	static readonly int[] coinAmounts = { 3000, 11000, 30000, 65000, 168000 };
-	static readonly string[] diamondPacks = { "swapcats_diamond_10", "swapcats_diamond_25", "swapcats_diamond_60", "swapcats_diamond_130", "swapcats_diamond_350" };
+	static readonly string[] diamondPacks = { "pack_diamond_10", "pack_diamond_25", "pack_diamond_60", "pack_diamond_130", "pack_diamond_350" };
 	static readonly float[] diamondPrices = { 0.99f, 1.99f, 4.99f, 9.99f, 24.99f };
 
 	void BuildShops() {

@@ -97,7 +97,7 @@ public class ShopTests {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "2")) {
 			List<string> shows = Run(s, "click OpenDiamondShopButton|wait 1|show|click diamond2/buyButton|wait 1|show|click diamondShopAndroidPanel/closeButton|wait 1|show");
 			Assert.True(Has(shows[0], "priceLabel: $1.99"));
-			Assert.Contains("swapcats_diamond_25 x1 cancelled", s.Output);
+			Assert.Contains("pack_diamond_25 x1 cancelled", s.Output);
 			Assert.Contains("[diamondShopAndroidPanel]", shows[1]);
 			Assert.DoesNotContain("[loadingMiniPanel]", shows[1]);
 			Assert.True(Has(shows[1], "diamondLabel: 2"));
