@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The shops (jobs 8, 9, 10): the heart shop's pack, the coin shop's five diamond-for-coin packs, the diamond
 /// shop's five store packs and PaymentManager's product table, each shop's close button; and the device clock
-/// the offline heart timer reads.
+/// the game's timers read.
 /// </summary>
 public partial class MainScene {
 
@@ -88,25 +88,29 @@ public partial class MainScene {
 }
 
 /// <summary>
-/// The device clock as the offline heart timer reads it (not a game script). StandaloneManager counts hearts on the
-/// wall clock since PlayerPrefs lastUpdate, while `wait` runs game time far faster than the wall clock, so the two
-/// would part. Each whole second the game has run ahead of the wall clock moves lastUpdate that far into the past,
-/// as if the clock had moved on with the game; stored times never lie in the future, so later starts agree too.
+/// The device clock as the game's timers read it (not a game script). The offline hearts (StandaloneManager), the
+/// reward chest (VungleDravetiaManager) and the ad period (PlayHavenAdsManager) count wall-clock time since a
+/// stamp in PlayerPrefs, while `wait` runs game time far faster than the wall clock, so the two would part. Each
+/// whole second the game has run ahead of the wall clock moves every stamp that far into the past, as if the clock
+/// had moved on with the game; stored times never lie in the future, so later starts agree too.
 /// </summary>
 public class DeviceClock : MonoBehaviour {
 
+	static readonly string[] stamps = { "lastUpdate", "vungleLastUpdate", "PlayHavenAdsLastUpdate" };
 	readonly Stopwatch wall = Stopwatch.StartNew();
 	double ahead;
 
 	void Update() {
 		ahead = Math.Max(0, ahead + Time.deltaTime - wall.Elapsed.TotalSeconds);
 		wall.Restart();
-		if (!PlayerPrefs.HasKey("lastUpdate")) {
-			ahead = 0;
-		} else if (ahead >= 1) {
+		if (ahead >= 1) {
 			int seconds = (int)ahead;
 			ahead -= seconds;
-			PlayerPrefs.SetString("lastUpdate", DateTime.Parse(PlayerPrefs.GetString("lastUpdate")).AddSeconds(-seconds).ToString());
+			foreach (string stamp in stamps) {
+				if (PlayerPrefs.HasKey(stamp)) {
+					PlayerPrefs.SetString(stamp, DateTime.Parse(PlayerPrefs.GetString(stamp)).AddSeconds(-seconds).ToString());
+				}
+			}
 		}
 	}
 }

@@ -191,8 +191,11 @@ public partial class MainScene {
 	void BuildServices() {
 		GameObject playHaven = b.Root("PlayHavenRequest");
 		SceneBuilder.Add<PlayHavenRequest>(playHaven);
+		// GameController marks the two after-round placements as full-screen ads before it requests them.
 		foreach (string placement in new[] { "game_complete", "more_games", "daily_promotion" }) {
-			SceneBuilder.Add<PlayHaven.PlayHavenContentRequester>(SceneBuilder.Child(playHaven, placement)).placement = placement;
+			PlayHaven.PlayHavenContentRequester requester = SceneBuilder.Add<PlayHaven.PlayHavenContentRequester>(SceneBuilder.Child(playHaven, placement));
+			requester.placement = placement;
+			requester.interstitial = placement != "daily_promotion";
 		}
 		SceneBuilder.Add<Dravetia.PlayHavenAdsManager>(b.Root("PlayHavenAdsManager")).setPeriod = 300;
 		VungleDravetiaManager vungle = SceneBuilder.Add<VungleDravetiaManager>(b.Root("VungleDravetiaManager"));

@@ -7,7 +7,8 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// Runs the scene and carries out the start's commands: wait, click, tap, key, pause, resume, gui, show, quit.
+/// Runs the scene and carries out the start's commands: wait, click, tap, key, pause, resume, reward, offer, gui, show,
+/// quit.
 /// </summary>
 public class Runner {
 
@@ -55,6 +56,17 @@ public class Runner {
 			break;
 		case "resume":
 			Host.ApplicationPause(false);
+			Host.Frame();
+			break;
+		case "reward":
+		case "offer":
+			// What the ad service sends while its content is up: a reward, or a product offered for sale.
+			string[] item = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words[0] == "reward") {
+				PlayHaven.PlayHavenManager.instance.GiveReward(item[0], int.Parse(item[1]));
+			} else {
+				PlayHaven.PlayHavenManager.instance.PresentPurchase(item[0], int.Parse(item[1]));
+			}
 			Host.Frame();
 			break;
 		case "gui":

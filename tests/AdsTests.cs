@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -29,10 +30,14 @@ public class AdsTests {
 	[Fact]
 	public void WatchingTheChestVideoShowsTheRewardAndTheChestWaits() {
 		using (Session s = new Session("CompleteTutorial", "true")) {
-			List<string> shows = s.Run(Launch, new[] { "click RewardButton", "pause", "resume", "wait 1" }, "show");
-			Assert.Contains("Vungle incentivized video shown", s.Output);
+			List<string> shows = s.Run(Launch, new[] { "click RewardButton", "wait 1" }, "show",
+				new[] { "click RewardButton", "wait 610", "pause", "resume", "wait 3" }, "show");
+			Assert.Equal(1, Count(s.Output, "Vungle incentivized video shown"));
 			Assert.Contains("[rewardPanel]", shows[0]);
 			Assert.Contains("waitObject: Wait", shows[0]);
+			// The chest's timer runs on the device clock: ready again, and no reminder is left for it.
+			Assert.Contains("readyObject: Open", shows[1]);
+			Assert.DoesNotContain("Treasure Chest", s.Output.Substring(s.Output.LastIndexOf("RESUMED")));
 		}
 	}
 
@@ -60,8 +65,13 @@ public class AdsTests {
 	[Fact]
 	public void GameCompleteOnceWithinThePeriodThenMoreGamesWithNoHeartLeft() {
 		using (Session s = new Session("CompleteTutorial", "true", "level", "3", "score", "100000", "currentenergy", "3", "lastUpdate", DateTime.Now.ToString())) {
-			s.Run(Launch, Round, Round, "show");
+			string shown = s.Run(Launch, Round, StartRound, new[] { "wait 5", "pause", "resume" }, "show",
+				new[] { "click ContinueButton", "wait 75", "click CloseResultButton", "wait 5" })[0];
 			Assert.Equal(1, Count(s.Output, "PlayHaven request game_complete"));
+			// The ad took the app to the background and back; the next round pauses as any round does.
+			Assert.Equal(1, Count(s.Output, "RESUMED | while show Ads"));
+			Assert.Equal(1, Count(s.Output, "PAUSED | while Playing"));
+			Assert.Contains("[pausePanel]", shown);
 			Assert.Equal(1, Count(s.Output, "Not Show Big ADS Android."));
 			Assert.Equal(0, Count(s.Output, "PlayHaven request more_games"));
 			s.Run(Launch, Round, "show");
@@ -78,47 +88,33 @@ public class AdsTests {
 		}
 	}
 
+	[Fact]
+	public void TheAdServicesRewardIsCreditedAndItsOfferEndsInTheStoresCancel() {
+		using (Session s = new Session("CompleteTutorial", "true", "coin", "10")) {
+			List<string> shows = s.Run(Launch, "reward coin 50", "wait 2", "show", "offer pack_diamond_20 1", "wait 2", "show");
+			Assert.Contains("coinLabel: 60", shows[0]);
+			Assert.Equal("60", s.Pref("coin"));
+			Assert.Contains("buy Diamond", s.Output);
+			Assert.Contains("Store: no store here; pack_diamond_20 x1 cancelled", s.Output);
+			Assert.Contains("PlayHaven purchase resolution Cancel", s.Output);
+			Assert.Contains("diamondLabel: 0", shows[1]);
+		}
+	}
+
 	/// <summary>
-	/// The ad service's reward and purchase offer come from outside the game, and the chest's timer runs on the
-	/// wall clock, so this drives the start in this process: it raises them through the PlayHaven stand-in and
-	/// moves the chest's stamp back before a resume. Last, only this test's own call makes the store answer paid,
-	/// and a diamond pack bought in the shop is credited. No other test runs the start in the test process.
+	/// Only this test's own call makes the store answer paid, so it drives the start in this process: a diamond
+	/// pack bought in the shop is credited. No other test runs the start in the test process.
 	/// </summary>
 	[Fact]
-	public void AdRewardAndOfferReachTheGameTheChestIsReadyOnResumeAndAPaidPurchaseCredits() {
+	public void APaidPurchaseCreditsTheDiamonds() {
 		string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
-		File.WriteAllText(prefs, "{\"CompleteTutorial\":\"true\",\"coin\":\"10\",\"vungleLastUpdate\":\"" + DateTime.UtcNow + "\"}");
-		List<string> output = new List<string>();
+		File.WriteAllText(prefs, "{\"CompleteTutorial\":\"true\"}");
 		Action<string> console = Host.Output;
-		Host.Output = output.Add;
+		Host.Output = line => { };
 		try {
 			Runner runner = new Runner(prefs, 1, Scenes.Main);
-			foreach (string command in Launch) {
-				runner.Execute(command);
-			}
-			Assert.Contains("waitObject: Wait", Runner.Show());
-			PlayHaven.PlayHavenManager.instance.GiveReward("coin", 50);
-			runner.Execute("wait 2");
-			Assert.Contains("coinLabel: 60", Runner.Show());
-			Assert.Equal("60", PlayerPrefs.GetString("coin", ""));
-
-			// Billing answers unpaid: the diamond shop's purchase starts and no diamond is credited.
-			PlayHaven.PlayHavenManager.instance.PresentPurchase("swapcats_diamond_20", 1);
-			runner.Execute("wait 2");
-			Assert.Contains("buy Diamond", output);
-			Assert.Contains("Store: no store here; swapcats_diamond_20 x1 cancelled", output);
-			Assert.Contains("PlayHaven purchase resolution Cancel", output);
-			Assert.Contains("diamondLabel: 0", Runner.Show());
-
-			PlayerPrefs.SetString("vungleLastUpdate", DateTime.UtcNow.AddSeconds(-600).ToString());
-			foreach (string command in new[] { "pause", "resume", "wait 3" }) {
-				runner.Execute(command);
-			}
-			Assert.Contains("readyObject: Open", Runner.Show());
-			Assert.DoesNotContain("waitObject", Runner.Show());
-
 			Billing.Store.answersPaid = true;
-			foreach (string command in new[] { "click OpenDiamondShopButton", "wait 1", "click diamond2/buyButton", "wait 1" }) {
+			foreach (string command in Launch.Concat(new[] { "click OpenDiamondShopButton", "wait 1", "click diamond2/buyButton", "wait 1" })) {
 				runner.Execute(command);
 			}
 			Assert.Contains("diamondLabel: 25", Runner.Show());
