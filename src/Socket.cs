@@ -317,14 +317,6 @@ public class Socket
 	private static void OnGetFriendListCompleted (FBResult respond) {
 		IDictionary respondData=(IDictionary)Json.jsonDecode(respond.Text);
 		friendList=(IList)respondData["data"];
-		// Invitations are for the friends who don't play yet: drop the players (scoreboardList).
-		for(int i=friendList.Count-1;i>=0;i--)
-		{
-			if((","+scoreboardList+",").Contains(","+((IDictionary)friendList[i])["id"]+","))
-			{
-				friendList.RemoveAt(i);
-			}
-		}
 	}
 	#endregion
 	

@@ -102,14 +102,14 @@ public class MailTests : IDisposable {
 	[Theory]
 	[InlineData(true, "coinLabel: 3,205")]
 	[InlineData(false, "coinLabel: 3,200")]
-	public void TheInvitePopupListsTheFriendsWhoDontPlayAndRewardsFiveCoinsForEachTicked(bool tickEve, string coins) {
+	public void TheInvitePopupListsEveryFriendAndRewardsFiveCoinsForEachTicked(bool tickEve, string coins) {
 		using (Session s = fb.Start(fb.Serve(Users(true)), "CompleteTutorial", "true", "isConnected", "True")) {
 			List<string> shows = s.Run(Launch.Concat(new[] { "click weeklyFriendPanel/closeButton", "wait 1", "click weeklyGlobalPanel/closeButton", "wait 1",
 				"click dailyRewardPanel/closeButton", "wait 1", "show", tickEve ? "click Eve Gray/Checkbox" : "wait 0", "click SendInviteButton", "wait 3", "show" }).ToArray());
 			Assert.Contains("[inviteFriendPanel]", shows[0]);
-			Assert.Contains("NameLabel: Dan Ford", shows[0]);
-			Assert.Contains("NameLabel: Eve Gray", shows[0]);
-			Assert.DoesNotContain("Ben Cole", shows[0]);
+			foreach (string friend in new[] { "Ben Cole", "Cara Diaz", "Dan Ford", "Eve Gray" }) {
+				Assert.Contains("NameLabel: " + friend, shows[0]);
+			}
 			Assert.DoesNotContain("[inviteFriendPanel]", shows.Last());
 			Assert.Contains("[menuPanel]", shows.Last());
 			Assert.Contains(coins, shows.Last());
