@@ -1,21 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Facebook mode: the login and logout buttons (in the option panel, and the login banner row that ends the
-/// friends' ranking offline), the weekly rank popups' labels, the invite popup, the mailbox (its rows, Accept
-/// All, the mail count badges) and the ask-for-hearts buttons. The data come from the Facebook stand-in and
-/// the game server stand-in.
+/// Facebook mode: the login banner row that ends the friends' ranking offline, the weekly rank popups' labels,
+/// the invite popup, the mailbox (its rows, Accept All, the mail count badges) and the ask-for-hearts buttons.
+/// The data come from the Facebook stand-in and the game server stand-in.
 /// </summary>
 public partial class MainScene {
 
 	void BuildFacebook() {
-		// The option panel's buttons, unless the options part made them already.
-		OptionController options = gc.optionPanel.GetComponent<OptionController>();
-		options.loginFacebookButton = options.loginFacebookButton ?? SceneBuilder.Button(gc.optionPanel, "LoginFacebookButton");
-		options.logoutFacebookButton = options.logoutFacebookButton ?? SceneBuilder.Button(gc.optionPanel, "LogoutFacebookButton");
-		AddOnce<LoginFacebookButton>(options.loginFacebookButton);
-		AddOnce<LogoutFacebookButton>(options.logoutFacebookButton);
-
 		// The banner row offline: its button logs in.
 		GameObject banner = (GameObject)Resources.Load("Score/ZZZZZloginFacebook");
 		GameObject bannerButton = SceneBuilder.Button(banner, "LoginFacebookButton");
@@ -93,12 +85,6 @@ public partial class MainScene {
 			GameObject ask = SceneBuilder.Button(parent, "AskHeartButton");
 			SceneBuilder.Add<AskHeartButton>(ask);
 			SceneBuilder.Label(ask, "Label", "Ask friends for hearts");
-		}
-	}
-
-	static void AddOnce<T>(GameObject go) where T : Component {
-		if (go.GetComponent<T>() == null) {
-			SceneBuilder.Add<T>(go);
 		}
 	}
 
