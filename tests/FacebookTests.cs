@@ -8,8 +8,9 @@ using System.Threading;
 using Xunit;
 
 /// <summary>
-/// Facebook mode (jobs 12, 13, 9 and the server errors): the start runs against the game server stand-in,
-/// started per test on a free loopback port, and the Facebook stand-in's test users, copied to a temp file.
+/// Facebook mode (log in and out, the rankings, last week's ranks, the daily reward and the server errors): the
+/// start runs against the game server stand-in, started per test on a free loopback port, and the Facebook
+/// stand-in's test users, copied to a temp file.
 /// </summary>
 public class FacebookTests : IDisposable {
 

@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// Facebook mode, mail and hearts between friends (jobs 10 and 11): the mailbox, sending and asking for hearts,
+/// Facebook mode, mail and hearts between friends: the mailbox, sending and asking for hearts,
 /// inviting friends. The server stand-in and the Facebook test users run per test through FacebookTests' helpers;
 /// Ann Lee (1001) has a heart from Ben Cole (r1) and an ask from Cara Diaz (r2); Dan Ford and Eve Gray don't play.
 /// </summary>

@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// Facebook mode, the rest (jobs 3, 8, 13, 15, 18): the power-up offer before a round, the score sent after it,
+/// Facebook mode, the rest: the power-up offer before a round, the score sent after it,
 /// the share buttons, the Open Graph achievements and power-up triggers. The server stand-in runs per test
 /// through FacebookTests' helpers.
 /// </summary>

@@ -6,11 +6,7 @@ using Xunit;
 /// <summary>Jobs 8, 9, 10: hearts and their regeneration, the heart shop, the coin shop, the diamond shop.</summary>
 public class ShopTests {
 
-	const string Menu = "wait 2|click StartButton|wait 2";
-
-	static List<string> Run(Session s, string commands) {
-		return s.Run((Menu + "|" + commands).Split('|'));
-	}
+	static readonly string[] Menu = { "wait 2", "click StartButton", "wait 2" };
 
 	static bool Has(string show, string line) {
 		return show.Split('\n').Any(l => l.Trim() == line);
@@ -23,7 +19,7 @@ public class ShopTests {
 	[Fact]
 	public void HeartShopSellsFiveHeartsForFiveDiamonds() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "10", "currentenergy", "2")) {
-			List<string> shows = Run(s, "click OpenHeartShopButton|wait 1|show|click heartPack/buyButton|wait 1|show");
+			List<string> shows = s.Run(Menu, "click OpenHeartShopButton", "wait 1", "show", "click heartPack/buyButton", "wait 1", "show");
 			Assert.Contains("[heartShopPanel]", shows[0]);
 			Assert.True(Has(shows[0], "hearts: 2/5"));
 			Assert.DoesNotContain("[heartShopPanel]", shows[1]);
@@ -38,12 +34,12 @@ public class ShopTests {
 	[Fact]
 	public void CountdownGivesTheSpentHeartBackAndTheStoredCountAgrees() {
 		using (Session s = new Session("CompleteTutorial", "true", "currentenergy", "4")) {
-			List<string> shows = Run(s, "show|wait 480|show");
+			List<string> shows = s.Run(Menu, "show", "wait 480", "show");
 			Assert.True(Has(shows[0], "hearts: 4/5"));
 			Assert.StartsWith("07:5", Timer(shows[0]));
 			Assert.True(Has(shows[1], "hearts: 5/5"));
 			// The offline store counted the same time, so the next start and a reload agree.
-			shows = Run(s, "show");
+			shows = s.Run(Menu, "show");
 			Assert.True(Has(shows[0], "hearts: 5/5"));
 			Assert.Equal("5", s.Pref("currentenergy"));
 		}
@@ -53,7 +49,7 @@ public class ShopTests {
 	public void LaunchCountsTheWallClockTimeSinceTheLastUpdate() {
 		string before = DateTime.Now.AddSeconds(-490).ToString();
 		using (Session s = new Session("CompleteTutorial", "true", "currentenergy", "3", "offset", "0", "lastUpdate", before)) {
-			List<string> shows = Run(s, "show");
+			List<string> shows = s.Run(Menu, "show");
 			Assert.True(Has(shows[0], "hearts: 4/5"));
 			Assert.StartsWith("07:", Timer(shows[0]));
 			Assert.Equal("4", s.Pref("currentenergy"));
@@ -63,7 +59,7 @@ public class ShopTests {
 	[Fact]
 	public void CoinShopExchangesThreeDiamondsForThreeThousandCoinsAndLeavesTheHeartTimer() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "10", "coin", "100", "currentenergy", "4")) {
-			List<string> shows = Run(s, "click OpenCoinShopButton|wait 1|show|click coin1/buyButton|wait 1|show");
+			List<string> shows = s.Run(Menu, "click OpenCoinShopButton", "wait 1", "show", "click coin1/buyButton", "wait 1", "show");
 			Assert.True(Has(shows[0], "amountLabel: 3,000"));
 			Assert.True(Has(shows[0], "priceLabel: 3 diamonds"));
 			Assert.True(Has(shows[0], "amountLabel: 168,000"));
@@ -79,7 +75,8 @@ public class ShopTests {
 	[Fact]
 	public void WithoutDiamondsEachBuyOpensTheDiamondShopAndChangesNothing() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "0", "coin", "100", "currentenergy", "2")) {
-			List<string> shows = Run(s, "click OpenHeartShopButton|wait 1|click heartPack/buyButton|wait 1|show|click OpenCoinShopButton|wait 1|click coin1/buyButton|wait 1|show");
+			List<string> shows = s.Run(Menu, "click OpenHeartShopButton", "wait 1", "click heartPack/buyButton", "wait 1", "show",
+				"click OpenCoinShopButton", "wait 1", "click coin1/buyButton", "wait 1", "show");
 			foreach (string show in shows) {
 				Assert.Contains("[diamondShopAndroidPanel]", show);
 				Assert.DoesNotContain("[heartShopPanel]", show);
@@ -95,7 +92,8 @@ public class ShopTests {
 	[Fact]
 	public void DiamondPurchaseEndsUnpaidWithNothingAddedAndTheShopCloses() {
 		using (Session s = new Session("CompleteTutorial", "true", "diamond", "2")) {
-			List<string> shows = Run(s, "click OpenDiamondShopButton|wait 1|show|click diamond2/buyButton|wait 1|show|click diamondShopAndroidPanel/closeButton|wait 1|show");
+			List<string> shows = s.Run(Menu, "click OpenDiamondShopButton", "wait 1", "show", "click diamond2/buyButton", "wait 1", "show",
+				"click diamondShopAndroidPanel/closeButton", "wait 1", "show");
 			Assert.True(Has(shows[0], "priceLabel: $1.99"));
 			Assert.Contains("pack_diamond_25 x1 cancelled", s.Output);
 			Assert.Contains("[diamondShopAndroidPanel]", shows[1]);
