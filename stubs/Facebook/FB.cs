@@ -1,5 +1,5 @@
 // Stand-in for the Facebook SDK's FB class: sign-in can't be had here, so Login signs in as the
-// test user named in the data file FB.DataFile (or the environment variable GAME_FB_DATA), and the
+// test user named in the data file given by the environment variable GAME_FB_DATA, and the
 // Graph calls, app requests and feed posts are answered from that data at once.
 using System;
 using System.Collections.Generic;
@@ -9,14 +9,6 @@ using UnityEngine;
 
 public static class FB
 {
-	static string dataFile;
-
-	// Host-facing: the test user data file; GAME_FB_DATA when not set.
-	public static string DataFile {
-		get { return dataFile ?? Environment.GetEnvironmentVariable("GAME_FB_DATA"); }
-		set { dataFile = value; }
-	}
-
 	public static bool IsLoggedIn { get; private set; }
 	public static string UserId { get; private set; } = string.Empty;
 	public static string AccessToken { get; private set; } = string.Empty;
@@ -34,7 +26,7 @@ public static class FB
 	}
 
 	public static void Login(string scope = "", FacebookDelegate callback = null) {
-		string error = FacebookTestData.Load(DataFile);
+		string error = FacebookTestData.Load(Environment.GetEnvironmentVariable("GAME_FB_DATA"));
 		string id = null;
 		if(error == null) {
 			id = FacebookTestData.loginUser;

@@ -17,7 +17,7 @@ internal static class FacebookTestData
 		data = null;
 		path = file;
 		if(string.IsNullOrEmpty(file)) {
-			return "no test user data (set FB.DataFile or GAME_FB_DATA)";
+			return "no test user data (set GAME_FB_DATA)";
 		}
 		if(!File.Exists(file)) {
 			return "test user data not found: " + file;

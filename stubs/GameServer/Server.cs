@@ -104,7 +104,6 @@ namespace GameServer {
 					case "buyEnergy": return Buy(p, EnergyPackPrice, EnergyPackSize, now);
 					case "buyExtraTime": return Buy(p, ExtraTimePrice, 0, now);
 					case "getReward": return Balance(p, now, Int(form, "rewardCoin"), Int(form, "rewardDiamond"), Int(form, "rewardEnergy"));
-					case "beatFriend": return new Dictionary<string, object> { { "friendId", Field(form, "friendId") } };
 				}
 				return Error(102, "Unknown request " + path + ".");
 			} catch(FormatException) {

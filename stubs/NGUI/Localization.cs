@@ -1,6 +1,5 @@
-// Stand-in for NGUI's (2.x) Localization: the scene's language list; choosing a language loads its
-// key = value lines and remembers the choice in PlayerPrefs ("Language").
-using System.Collections.Generic;
+// Stand-in for NGUI's (2.x) Localization: the scene's language list; the chosen language is
+// remembered in PlayerPrefs ("Language").
 using UnityEngine;
 
 public class Localization : MonoBehaviour {
@@ -9,7 +8,6 @@ public class Localization : MonoBehaviour {
 	public TextAsset[] languages;
 
 	string mLanguage;
-	Dictionary<string, string> mDictionary = new Dictionary<string, string>();
 
 	public static Localization instance {
 		get { return mInstance; }
@@ -57,16 +55,6 @@ public class Localization : MonoBehaviour {
 	}
 
 	void Load(TextAsset asset) {
-		mDictionary.Clear();
-		string text = asset.text ?? "";
-		foreach (string raw in text.Split('\n')) {
-			string line = raw.Trim();
-			int eq = line.IndexOf('=');
-			if (line.Length == 0 || line.StartsWith("//") || eq <= 0) {
-				continue;
-			}
-			mDictionary[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
-		}
 		mLanguage = asset.name;
 		PlayerPrefs.SetString("Language", mLanguage);
 	}

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Application: LoadLevel rebuilds the scene at the end of the frame
-// through Host.SceneLoader; OpenURL and Quit are recorded on the Host.
+// through Host.SceneLoader; OpenURL is printed and Quit is recorded on the Host.
 namespace UnityEngine {
 	public static class Application {
 		internal static string pendingLevel;
@@ -12,7 +12,6 @@ namespace UnityEngine {
 
 		public static void OpenURL(string url) {
 			Debug.Log("OpenURL " + url);
-			Host.OpenedUrls.Add(url);
 		}
 
 		public static void Quit() {

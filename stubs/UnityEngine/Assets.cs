@@ -4,26 +4,15 @@ namespace UnityEngine {
 	public class Texture : Object {
 		public Texture() {
 		}
-
-		public Texture(string name) {
-			this.name = name;
-		}
 	}
 
 	public class Texture2D : Texture {
 		public Texture2D(int width, int height) {
 		}
-
-		public Texture2D(string name) : base(name) {
-		}
 	}
 
 	public class AudioClip : Object {
 		public AudioClip() {
-		}
-
-		public AudioClip(string name) {
-			this.name = name;
 		}
 	}
 

@@ -21,8 +21,4 @@ namespace UnityEngine {
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute {
 	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute {
-	}
 }

@@ -1,9 +1,8 @@
-// Stand-in for UnityEngine.AudioSource: keeps clip, volume, loop and a playing flag; makes no sound.
+// Stand-in for UnityEngine.AudioSource: keeps clip, volume and a playing flag; makes no sound.
 namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		AudioClip sourceClip;
 		float sourceVolume = 1f;
-		bool sourceLoop;
 		bool playing;
 
 		public AudioClip clip {
@@ -14,11 +13,6 @@ namespace UnityEngine {
 		public float volume {
 			get { return sourceVolume; }
 			set { sourceVolume = Mathf.Clamp01(value); }
-		}
-
-		public bool loop {
-			get { return sourceLoop; }
-			set { sourceLoop = value; }
 		}
 
 		public bool isPlaying {

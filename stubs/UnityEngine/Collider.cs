@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Collider and BoxCollider: an axis-aligned box around the object
-// (center and size scaled by the transform's lossyScale) that Physics.Raycast can hit.
+// (its size scaled by the transform's lossyScale) that Physics.Raycast can hit.
 namespace UnityEngine {
 	public class Collider : Component {
 		bool colliderEnabled = true;
@@ -15,13 +15,7 @@ namespace UnityEngine {
 	}
 
 	public class BoxCollider : Collider {
-		Vector3 boxCenter = Vector3.zero;
 		Vector3 boxSize = Vector3.one;
-
-		public Vector3 center {
-			get { return boxCenter; }
-			set { boxCenter = value; }
-		}
 
 		public Vector3 size {
 			get { return boxSize; }
@@ -30,7 +24,7 @@ namespace UnityEngine {
 
 		internal override void WorldBox(out Vector3 min, out Vector3 max) {
 			Vector3 scale = transform.lossyScale;
-			Vector3 c = transform.position + Vector3.Scale(boxCenter, scale);
+			Vector3 c = transform.position;
 			Vector3 s = Vector3.Scale(boxSize, scale);
 			Vector3 half = new Vector3(System.Math.Abs(s.x), System.Math.Abs(s.y), System.Math.Abs(s.z)) * 0.5f;
 			min = c - half;

@@ -38,10 +38,6 @@ namespace UnityEngine {
 			return go != null ? go.GetComponent(type) : null;
 		}
 
-		public Component GetComponent(string type) {
-			return go != null ? go.GetComponent(type) : null;
-		}
-
 		public void SendMessage(string methodName) {
 			go.SendMessage(methodName);
 		}

@@ -51,12 +51,6 @@ namespace UnityEngine {
 			}
 		}
 
-		// Unity 4's old property: reads as active in hierarchy, writes as SetActive.
-		public bool active {
-			get { return activeInHierarchy; }
-			set { SetActive(value); }
-		}
-
 		public void SetActive(bool value) {
 			if (selfActive == value) {
 				return;
@@ -73,15 +67,6 @@ namespace UnityEngine {
 		public Component GetComponent(Type type) {
 			foreach (Component c in components) {
 				if (type.IsInstanceOfType(c) && !c.destroyed) {
-					return c;
-				}
-			}
-			return null;
-		}
-
-		public Component GetComponent(string type) {
-			foreach (Component c in components) {
-				if (c.GetType().Name == type && !c.destroyed) {
 					return c;
 				}
 			}

@@ -1,5 +1,5 @@
 // The start's handle on the engine stand-in (not a Unity type): runs frames, feeds input,
-// registers resources and collects what the game printed, opened and drew.
+// registers resources and collects what the game printed and drew.
 using System;
 using System.Collections.Generic;
 
@@ -9,16 +9,11 @@ namespace UnityEngine {
 		public static Action<string> Output = Console.WriteLine;
 		public static Action<string> SceneLoader;
 		public static bool QuitRequested;
-		public static List<string> OpenedUrls = new List<string>();
 		public static List<string> GuiButtons = new List<string>();
 
 		public static string PrefsFile {
 			get { return PlayerPrefs.file; }
 			set { PlayerPrefs.Load(value); }
-		}
-
-		public static float GameTime {
-			get { return Time.time; }
 		}
 
 		public static void Reset() {
@@ -31,7 +26,6 @@ namespace UnityEngine {
 			Application.loadedLevelName = "";
 			GUILayout.pressed = null;
 			QuitRequested = false;
-			OpenedUrls.Clear();
 			GuiButtons.Clear();
 		}
 
@@ -68,7 +62,6 @@ namespace UnityEngine {
 			Touch t = new Touch();
 			t.touchPhase = TouchPhase.Began;
 			t.touchPosition = screenPoint;
-			t.id = Input.nextTouches.Count;
 			Input.nextTouches.Add(t);
 		}
 

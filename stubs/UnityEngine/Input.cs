@@ -27,10 +27,6 @@ namespace UnityEngine {
 			return up.Contains(key);
 		}
 
-		public static bool GetKey(KeyCode key) {
-			return down.Contains(key);
-		}
-
 		// Frame start: what was fed becomes current; a key down now is up next frame.
 		internal static void BeginFrame() {
 			touches = nextTouches;
@@ -58,7 +54,6 @@ namespace UnityEngine {
 	public struct Touch {
 		internal TouchPhase touchPhase;
 		internal Vector2 touchPosition;
-		internal int id;
 
 		public TouchPhase phase {
 			get { return touchPhase; }
@@ -66,10 +61,6 @@ namespace UnityEngine {
 
 		public Vector2 position {
 			get { return touchPosition; }
-		}
-
-		public int fingerId {
-			get { return id; }
 		}
 	}
 

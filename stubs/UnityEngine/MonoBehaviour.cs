@@ -18,9 +18,5 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(string methodName, object value) {
 			return Engine.StartCoroutine(this, methodName, true, value);
 		}
-
-		public static void print(object message) {
-			Debug.Log(message);
-		}
 	}
 }

@@ -30,10 +30,6 @@ namespace UnityEngine {
 			return copy;
 		}
 
-		public int GetInstanceID() {
-			return instanceId;
-		}
-
 		static bool IsNull(Object o) {
 			return (object)o == null || o.destroyed;
 		}

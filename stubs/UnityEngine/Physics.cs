@@ -3,41 +3,21 @@
 namespace UnityEngine {
 	public struct Ray {
 		Vector3 o;
-		Vector3 d;
 
 		public Ray(Vector3 origin, Vector3 direction) {
 			o = origin;
-			d = direction;
 		}
 
 		public Vector3 origin {
 			get { return o; }
 		}
-
-		public Vector3 direction {
-			get { return d; }
-		}
 	}
 
 	public struct RaycastHit {
 		internal Collider hitCollider;
-		internal Vector3 hitPoint;
-		internal float hitDistance;
-
-		public Collider collider {
-			get { return hitCollider; }
-		}
 
 		public Transform transform {
 			get { return hitCollider != null ? hitCollider.transform : null; }
-		}
-
-		public Vector3 point {
-			get { return hitPoint; }
-		}
-
-		public float distance {
-			get { return hitDistance; }
 		}
 	}
 
@@ -45,6 +25,7 @@ namespace UnityEngine {
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) {
 			hitInfo = new RaycastHit();
 			bool found = false;
+			float nearest = 0f;
 			Vector3 o = ray.origin;
 			foreach (GameObject g in Engine.objects) {
 				if (!g.activeInHierarchy) {
@@ -61,13 +42,12 @@ namespace UnityEngine {
 						continue;
 					}
 					float d = min.z > o.z ? min.z - o.z : 0f;
-					if (d > distance || (found && d >= hitInfo.hitDistance)) {
+					if (d > distance || (found && d >= nearest)) {
 						continue;
 					}
 					found = true;
 					hitInfo.hitCollider = c;
-					hitInfo.hitDistance = d;
-					hitInfo.hitPoint = new Vector3(o.x, o.y, o.z + d);
+					nearest = d;
 				}
 			}
 			return found;

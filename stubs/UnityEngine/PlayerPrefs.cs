@@ -44,11 +44,6 @@ namespace UnityEngine {
 			}
 		}
 
-		public static void DeleteAll() {
-			values.Clear();
-			Save();
-		}
-
 		public static void Save() {
 			if (file == null) {
 				return;

@@ -34,10 +34,6 @@ namespace UnityEngine {
 			get { return children.Count; }
 		}
 
-		public Transform GetChild(int index) {
-			return children[index];
-		}
-
 		public Vector3 localPosition {
 			get { return localPos; }
 			set { localPos = value; }

@@ -48,7 +48,7 @@ public class iTween : MonoBehaviour {
 			tween.speed = Convert.ToSingle(args["speed"]);
 		}
 		if (args.ContainsKey("easetype")) {
-			tween.ease = ParseEase(args["easetype"]);
+			tween.ease = (EaseType)args["easetype"];
 		}
 		running.Add(tween);
 	}
@@ -81,13 +81,6 @@ public class iTween : MonoBehaviour {
 				Destroy(tween);
 			}
 		}
-	}
-
-	static EaseType ParseEase(object value) {
-		if (value is EaseType) {
-			return (EaseType)value;
-		}
-		return (EaseType)Enum.Parse(typeof(EaseType), value.ToString(), true);
 	}
 
 	// The start point and any missing axes are read when the move first runs, as iTween does.

@@ -19,14 +19,6 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 		set { mFps = value; }
 	}
 
-	public tk2dSpriteAnimationClip CurrentClip {
-		get { return mClip; }
-	}
-
-	public bool Playing {
-		get { return mPlaying; }
-	}
-
 	// Host-facing: the name of the clip last played (null before any).
 	public string CurrentClipName {
 		get { return mClip != null ? mClip.name : null; }
