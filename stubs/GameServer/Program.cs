@@ -30,7 +30,10 @@ namespace GameServer {
 			Server server;
 			try {
 				server = new Server(data, error);
-			} catch(Exception e) when(e is IOException || e is JsonException || e is InvalidOperationException) {
+			} catch(Exception e) {
+				if(!(e is IOException || e is JsonException || e is InvalidOperationException)) {
+					throw;
+				}
 				Console.Error.WriteLine("cannot read data file " + data + ": " + e.Message);
 				return 1;
 			}

@@ -30,14 +30,17 @@ namespace GameServer {
 					Player p = new Player();
 					p.id = Text(user, "id");
 					p.name = Text(user, "name") ?? string.Empty;
-					p.plays = user.TryGetProperty("plays", out JsonElement plays) && plays.ValueKind == JsonValueKind.True;
-					if(user.TryGetProperty("friends", out JsonElement friends)) {
+					JsonElement plays;
+					p.plays = user.TryGetProperty("plays", out plays) && plays.ValueKind == JsonValueKind.True;
+					JsonElement friends;
+					if(user.TryGetProperty("friends", out friends)) {
 						foreach(JsonElement friend in friends.EnumerateArray()) {
 							p.friends.Add(friend.ToString());
 						}
 					}
+					JsonElement record;
 					foreach(string field in new[] { "coin", "diamond", "score", "level", "percent", "energy" }) {
-						p.hasRecord |= user.TryGetProperty(field, out _);
+						p.hasRecord |= user.TryGetProperty(field, out record);
 					}
 					p.coin = (int)Number(user, "coin", 0);
 					p.diamond = (int)Number(user, "diamond", 0);
@@ -48,7 +51,8 @@ namespace GameServer {
 					p.dailyReward = (int)Number(user, "dailyreward", 0);
 					p.lastFriendRank = Text(user, "lastfriendrank");
 					p.lastGlobalRank = Text(user, "lastglobalrank");
-					if(user.TryGetProperty("bonuspowerup", out JsonElement bonus) && bonus.ValueKind == JsonValueKind.Object) {
+					JsonElement bonus;
+					if(user.TryGetProperty("bonuspowerup", out bonus) && bonus.ValueKind == JsonValueKind.Object) {
 						p.bonusPowerUp = new Dictionary<string, string>();
 						foreach(string field in new[] { "powerupid", "type", "price" }) {
 							p.bonusPowerUp[field] = Text(bonus, field) ?? string.Empty;
@@ -62,7 +66,8 @@ namespace GameServer {
 		}
 
 		static string Text(JsonElement obj, string name) {
-			if(!obj.TryGetProperty(name, out JsonElement value) || value.ValueKind == JsonValueKind.Null) {
+			JsonElement value;
+			if(!obj.TryGetProperty(name, out value) || value.ValueKind == JsonValueKind.Null) {
 				return null;
 			}
 			return value.ValueKind == JsonValueKind.String ? value.GetString() : value.GetRawText();
@@ -90,7 +95,8 @@ namespace GameServer {
 				if(name == "regisUser") {
 					return RegisUser(userId, form, now);
 				}
-				if(userId == string.Empty || !players.TryGetValue(userId, out Player p)) {
+				Player p;
+				if(userId == string.Empty || !players.TryGetValue(userId, out p)) {
 					return Error(102, "Unknown user.");
 				}
 				p.UpdateEnergy(now);
@@ -114,7 +120,8 @@ namespace GameServer {
 		}
 
 		static string Field(Dictionary<string, string> form, string key) {
-			return form.TryGetValue(key, out string value) && value != null ? value : string.Empty;
+			string value;
+			return form.TryGetValue(key, out value) && value != null ? value : string.Empty;
 		}
 
 		static int Int(Dictionary<string, string> form, string key) {
@@ -134,7 +141,8 @@ namespace GameServer {
 			if(userId == string.Empty) {
 				return Error(102, "Unknown user.");
 			}
-			if(!players.TryGetValue(userId, out Player p)) {
+			Player p;
+			if(!players.TryGetValue(userId, out p)) {
 				p = new Player { id = userId, plays = true };
 				players[userId] = p;
 			}
@@ -305,13 +313,15 @@ namespace GameServer {
 		List<object> FriendList(Player p, DateTime now) {
 			List<object> list = new List<object> { MyScore(p) };
 			foreach(string id in p.friends) {
-				if(id == p.id || !players.TryGetValue(id, out Player friend) || !friend.plays) {
+				Player friend;
+				if(id == p.id || !players.TryGetValue(id, out friend) || !friend.plays) {
 					continue;
 				}
 				Dictionary<string, object> row = new Dictionary<string, object> {
 					{ "uid", friend.id }, { "name", friend.name }, { "score", friend.score.ToString() }
 				};
-				if(p.energySent.TryGetValue(id, out DateTime sent) && (now - sent).TotalSeconds < SendEnergyPeriod) {
+				DateTime sent;
+				if(p.energySent.TryGetValue(id, out sent) && (now - sent).TotalSeconds < SendEnergyPeriod) {
 					row["sendenergyoffset"] = ((int)(now - sent).TotalSeconds).ToString();
 				}
 				list.Add(row);

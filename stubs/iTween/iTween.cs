@@ -1,6 +1,6 @@
-// Stand-in for iTween: MoveTo only. Each running move is an iTween component on the moved object,
-// advanced in Update by Time.deltaTime; at the end it sets the exact target, removes itself and
-// sends "oncomplete" by name to "oncompletetarget" (default: the moved object).
+// Stand-in for iTween: MoveTo, Pause, Resume and Stop. Each running move is an iTween component on
+// the moved object, advanced in Update by Time.deltaTime; at the end it sets the exact target,
+// removes itself and sends "oncomplete" by name to "oncompletetarget" (default: the moved object).
 using System;
 using System.Collections;
 using System.Collections.Generic;
