@@ -3,16 +3,11 @@
 using UnityEngine;
 
 public class UIButtonMessage : MonoBehaviour {
-	public enum Trigger {
-		OnClick,
-	}
-
 	public GameObject target;
 	public string functionName;
-	public Trigger trigger = Trigger.OnClick;
 
 	void OnClick() {
-		if (enabled && trigger == Trigger.OnClick) {
+		if (enabled) {
 			Send();
 		}
 	}
