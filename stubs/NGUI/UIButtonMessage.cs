@@ -7,13 +7,7 @@ public class UIButtonMessage : MonoBehaviour {
 	public string functionName;
 
 	void OnClick() {
-		if (enabled) {
-			Send();
-		}
-	}
-
-	void Send() {
-		if (string.IsNullOrEmpty(functionName)) {
+		if (!enabled || string.IsNullOrEmpty(functionName)) {
 			return;
 		}
 		GameObject receiver = target != null ? target : gameObject;

@@ -38,7 +38,7 @@ namespace UnityEngine {
 
 		public Ray ScreenPointToRay(Vector3 position) {
 			Vector3 w = ScreenToWorld(new Vector3(position.x, position.y, 0f));
-			return new Ray(w, new Vector3(0f, 0f, 1f));
+			return new Ray(w);
 		}
 	}
 }

@@ -4,7 +4,7 @@ namespace UnityEngine {
 	public struct Ray {
 		Vector3 o;
 
-		public Ray(Vector3 origin, Vector3 direction) {
+		public Ray(Vector3 origin) {
 			o = origin;
 		}
 
