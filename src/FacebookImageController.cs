@@ -63,6 +63,8 @@ public class FacebookImageController : MonoBehaviour {
 	public void LoadImage(string uid)
 	{
 		myUID = uid;
+		// A download still running for an earlier id would show and cache its picture under this one.
+		StopAllCoroutines();
 		if(PlayerManager.identifierType == IdentifierType.Facebook)
 		{
 			// Uses a picture already fetched for this id instead of downloading again.
@@ -92,8 +94,6 @@ public class FacebookImageController : MonoBehaviour {
 			// download.
 			GameObject.Find("Facebook2").GetComponent<FacebookImageIndex>().AddToImageList(new FacebookImage(myUID, gameObject.GetComponent<UITexture>().mainTexture));
 			hadImage = true;
-
-			www.Dispose();
 		}
 		else
 		{
@@ -101,5 +101,6 @@ public class FacebookImageController : MonoBehaviour {
 			hadImage = false;
 			isFristLoadFail = true;
 		}
+		www.Dispose();
 	}
 }

@@ -9,6 +9,12 @@ public class FriendListController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		// UpdateResult may have run Start already; a second snapshot would take the scrolled
+		// position as the baseline.
+		if(isStart)
+		{
+			return;
+		}
 		_friendListGrid = friendListGrid.GetComponent<UIGrid>();
 
 		// Snapshot of the panel's starting offset and clip, so every rebuild can reset the scroll

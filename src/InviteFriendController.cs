@@ -85,12 +85,12 @@ public class InviteFriendController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A failed reward request retries by sending the same reward request again, with no retry
-	/// limit.
+	/// A failed reward request offers the player to send the same reward request again.
 	/// </summary>
 	public void GetRewardFail(){
 		isGetRewardInvite = false;
-		SendInviteComplete();
+		GemStatic.gameController.HideLoadingMini();
+		GemStatic.gameController.ShowError("Fail to get reward", "try again", SendInviteComplete);
 	}
 
 	/// <summary>

@@ -226,8 +226,8 @@ public class MailRequest : MonoBehaviour {
 				if(resultUID == string.Empty){
 					resultUID = child.fid.ToString();
 				}else{
-					// The substring test also skips an id that is contained in one already listed.
-					if(!resultUID.Contains(child.fid.ToString())){
+					// Each sender is listed once, however many asks they sent.
+					if(!("," + resultUID + ",").Contains("," + child.fid.ToString() + ",")){
 						resultUID = resultUID + "," + child.fid.ToString();
 					}
 				}

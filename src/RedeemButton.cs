@@ -39,10 +39,10 @@ public class RedeemButton : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only UIImageButton is re-enabled here, while the click disabled UIButton.
+	/// The UIButton disabled on click is enabled again, so the gift can be tried again.
 	/// </summary>
 	public void OnFailRedeem(){
 		myMail.CompleteAction(false);
-		GetComponent<UIImageButton>().enabled = true;
+		GetComponent<UIButton>().enabled = true;
 	}
 }

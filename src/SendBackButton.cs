@@ -52,11 +52,10 @@ public class SendBackButton : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// On failure the entry stays; only UIImageButton is re-enabled, not the UIButton disabled on
-	/// click.
+	/// On failure the entry stays and the UIButton disabled on click is enabled again.
 	/// </summary>
 	public void OnFailSendBack(){
 		myMail.CompleteAction(false);
-		GetComponent<UIImageButton>().enabled = true;
+		GetComponent<UIButton>().enabled = true;
 	}
 }

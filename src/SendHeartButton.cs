@@ -123,7 +123,7 @@ public class SendHeartButton : MonoBehaviour {
 			_buttonLabel.text = "";
 			isCanSend = true;
 			isStart = false;
-			gameObject.GetComponent<UIImageButton>().enabled = true;
+			gameObject.GetComponent<UIImageButton>().isEnabled = true;
 		}
 	}
 

@@ -121,6 +121,7 @@ public class ServerRequest : MonoBehaviour {
 	public void OnSendScore(ConnectionStatus _success, string _response){
 		if (_success == ConnectionStatus.Completed) {
 			Debug.Log("onSendScore:  "+_response);
+			retrySendScore = 0;
 			
 			GemStatic.gameController.resultPanel.GetComponent<ShowResult>().SendScoreComplete(_response);
 			
@@ -141,8 +142,7 @@ public class ServerRequest : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Counts failed score sends across calls; it is reset only once the limit is passed, not on
-	/// success.
+	/// Counts failed score sends in a row; a success or passing the limit resets it.
 	/// </summary>
 	int retrySendScore = 0;
 	public void OnSendEnergy(ConnectionStatus _success, string _response){

@@ -500,7 +500,7 @@ public class Socket
 			StandaloneManager.UpdateEnergy();
 			int energy=int.Parse(PlayerPrefs.GetString("currentenergy","5"));
 			string publicKey=socketConnection.publicKey;
-			string requestUrl=Socket.url+Socket.regisUserPath+"?userId="+PlayerManager.identifierID+"&userName="+Socket.facebookUsername.Replace(" ","%20")+"&userLevel="+level.ToString()+"&userExp="+nowExp.ToString()+"&userCoin="+PlayerPrefs.GetString("coin","0")+"&userDiamond="+PlayerPrefs.GetString("diamond","0")+"&userCurrentEnergy="+energy.ToString()+"&publicKey="+publicKey+"&hash="+Socket.encodeToken(PlayerManager.identifierID+publicKey)+"&apiVersion="+Socket.apiVersion;
+			string requestUrl=Socket.url+Socket.regisUserPath+"?userId="+PlayerManager.identifierID+"&userName="+Uri.EscapeDataString(Socket.facebookUsername)+"&userLevel="+level.ToString()+"&userExp="+nowExp.ToString()+"&userCoin="+PlayerPrefs.GetString("coin","0")+"&userDiamond="+PlayerPrefs.GetString("diamond","0")+"&userCurrentEnergy="+energy.ToString()+"&publicKey="+publicKey+"&hash="+Socket.encodeToken(PlayerManager.identifierID+publicKey)+"&apiVersion="+Socket.apiVersion;
 			WWW www=new WWW(requestUrl);
 			socketConnection.StartCoroutine("Connection",new SocketPackage(www,onRequestCompleted));
 		}
@@ -518,7 +518,7 @@ public class Socket
 		if(PlayerManager.identifierType==IdentifierType.Facebook)
 		{
 			string publicKey=socketConnection.publicKey;
-			string requestUrl=Socket.url+Socket.getInfoPath+"?userId="+PlayerManager.identifierID+"&userName="+Socket.facebookUsername.Replace(" ","%20")+"&scoreboardList="+Socket.scoreboardList+"&publicKey="+publicKey+"&hash="+Socket.encodeToken(PlayerManager.identifierID+publicKey)+"&apiVersion="+Socket.apiVersion;
+			string requestUrl=Socket.url+Socket.getInfoPath+"?userId="+PlayerManager.identifierID+"&userName="+Uri.EscapeDataString(Socket.facebookUsername)+"&scoreboardList="+Socket.scoreboardList+"&publicKey="+publicKey+"&hash="+Socket.encodeToken(PlayerManager.identifierID+publicKey)+"&apiVersion="+Socket.apiVersion;
 			WWW www=new WWW(requestUrl);
 			socketConnection.StartCoroutine("Connection",new SocketPackage(www,onRequestCompleted));
 		}
@@ -639,7 +639,11 @@ public class Socket
 			Debug.Log("SendEnergy : "+uid);
 			string[] recieverIDList=uid.Split(',');
 			FB.AppRequest(Socket.sendEnergyRequestMessage,recieverIDList,string.Empty,null,null,"Give",Socket.sendEnergyRequestTitle,delegate (FBResult respond) {
-				string[] recieverList=getRequestReciever(respond.Text).Split(',');
+				string[] recieverList=getRequestReciever(respond.Text).Split(new char[]{','},StringSplitOptions.RemoveEmptyEntries);
+				if(recieverList.Length==0&&onRequestCompleted!=null)
+				{
+					onRequestCompleted(ConnectionStatus.Cancel,string.Empty);
+				}
 				foreach(string reciever in recieverList)
 				{
 					WWWForm form=new WWWForm();

@@ -146,9 +146,13 @@ public class SocketConnection : MonoBehaviour
         {
             IDictionary json = (IDictionary)Prime31.Json.jsonDecode(package.www.text);
 			
-            // Order matters: success is tested first, and 101 and 105 go to global Socket handlers
-            // instead of the package callback.
-            if (isSuccessful(json))
+            // Order matters: a body that is not JSON is an error, success is tested next, and 101
+            // and 105 go to global Socket handlers instead of the package callback.
+            if (json == null)
+            {
+                OnConnectionError(package, "Unknown Problem.");
+            }
+            else if (isSuccessful(json))
             {
                 OnConnectionSuccessful(package);
             }

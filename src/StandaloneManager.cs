@@ -141,11 +141,6 @@ public class StandaloneManager : MonoBehaviour
         int coin = int.Parse(PlayerPrefs.GetString("coin", "0"));
         int diamond = int.Parse(PlayerPrefs.GetString("diamond", "0"));
 
-        // Coins and diamonds are deducted before the energy check and are not refunded when energy
-        // is 0, so they can go negative.
-        PlayerPrefs.SetString("coin", (coin - paidCoin).ToString());
-        PlayerPrefs.SetString("diamond", (diamond - paidDiamond).ToString());
-
         Dictionary<string, string> countdown = new Dictionary<string, string>();
         countdown["days"] = "99";
         countdown["hours"] = "99";
@@ -155,12 +150,14 @@ public class StandaloneManager : MonoBehaviour
 		res["standalone"] = true;
 
         int curenergy = int.Parse(PlayerPrefs.GetString("currentenergy"));
-        // Costs one energy; at 0 an error object is added, which the reply checks treat as a
-        // failure.
+        // Costs one energy and the coins and diamonds paid; at 0 nothing is charged and an error
+        // object is added, which the reply checks treat as a failure.
         if (curenergy > 0)
         {
             res["currentenergy"] = (curenergy - 1).ToString();
             PlayerPrefs.SetString("currentenergy", res["currentenergy"].ToString());
+            PlayerPrefs.SetString("coin", (coin - paidCoin).ToString());
+            PlayerPrefs.SetString("diamond", (diamond - paidDiamond).ToString());
         }
         else
         {

@@ -577,7 +577,7 @@ namespace UnityEngine {
 			}
 		}
 
-		static void StopCoroutines(MonoBehaviour owner) {
+		internal static void StopCoroutines(MonoBehaviour owner) {
 			foreach (Coroutine co in coroutines) {
 				if (co.owner == owner) {
 					co.finished = true;

@@ -18,5 +18,9 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(string methodName, object value) {
 			return Engine.StartCoroutine(this, methodName, true, value);
 		}
+
+		public void StopAllCoroutines() {
+			Engine.StopCoroutines(this);
+		}
 	}
 }
