@@ -391,7 +391,8 @@ public class BoardController : MonoBehaviour
 			spawner [y].gameObject.transform.position = this.transform.position + new Vector3 (marginY * y, 0f, 0f);
 			for (int x = 0; x < column; x++) {
 				block [y, x].gameObject.transform.position = this.transform.position + new Vector3 (marginY * x, -marginX * (y + 1), 0f);
-				block [y, x].currentGem.gameObject.transform.position = block [y, x].gameObject.transform.position;
+				if (block [y, x].currentGem != null)
+					block [y, x].currentGem.gameObject.transform.position = block [y, x].gameObject.transform.position;
 			}
 		}
 	}

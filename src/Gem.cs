@@ -846,6 +846,7 @@ public class GreenCatBomb : Gem
 			Gem b = new GreenCatBomb(currentBlock.gameObject.transform.position, currentBlock.gameObject.transform.rotation, GemStatic.board);
 			_gemController.currentBlock.GetGem(b);
 			b.currentBlock = _gemController.currentBlock;
+			GemStatic.gemDestroyer.AddUpdateList(b);
 			Object.Destroy(_gemGameObject);
 		}else{
 			if(_gemController.currentBlock != null)

@@ -110,27 +110,25 @@ public class GemDestroyer : MonoBehaviour {
 				for (int y = 0; y < column; y++) {
 					if (gem[x,y] != null && gem[x,y].type == type) {
 						if (x+1 < row) {
-							// Neighbour cells are assumed non-null here; an empty cell beside the
-							// match would throw.
-							if (!gem[x+1,y].isSpacial) {
+							if (gem[x+1,y] != null && !gem[x+1,y].isSpacial) {
 								gem[x+1, y].RandomGem(type);
 								isHas = true;
 								break;
 							}
 						} else if (x-1 >= 0) {
-							if (!gem[x-1,y].isSpacial) {
+							if (gem[x-1,y] != null && !gem[x-1,y].isSpacial) {
 								gem[x-1, y].RandomGem(type);
 								isHas = true;
 								break;
 							}
 						} else if (y+1 < column) {
-							if (!gem[x,y+1].isSpacial) {
+							if (gem[x,y+1] != null && !gem[x,y+1].isSpacial) {
 								gem[x,y+1].RandomGem(type);
 								isHas = true;
 								break;
 							}
 						} else if (y-1 >= 0) {
-							if (!gem[x,y-1].isSpacial) {
+							if (gem[x,y-1] != null && !gem[x,y-1].isSpacial) {
 								gem[x,y-1].RandomGem(type);
 								isHas = true;
 								break;
@@ -147,8 +145,8 @@ public class GemDestroyer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Picks a random cell and recolors it and one neighbour to the player's type, retrying by
-	/// recursion until a pair is placed. If no usable cell exists the recursion never ends.
+	/// Picks a random cell and recolors it and one neighbour to the player's type; when the pick
+	/// has no usable pair, Player tries again on the next frame.
 	/// </summary>
 	public void RenewTwo() { //Renew to type in 2groups
 		bool isNewTwo = false;
@@ -159,25 +157,25 @@ public class GemDestroyer : MonoBehaviour {
 		int y = Random.Range(0, GemDestroyer.column);
 		if (gem[x, y] != null && !gem[x,y].isSpacial) {
 			if (x+1 < gRow) {
-				if (!gem[x+1,y].isSpacial) {
+				if (gem[x+1,y] != null && !gem[x+1,y].isSpacial) {
 					gem[x, y].RandomGem(type);
 					gem[x+1, y].RandomGem(type);
 					isNewTwo = true;
 				}
 			} else if (x-1 >= 0) {
-				if (!gem[x-1,y].isSpacial) {
+				if (gem[x-1,y] != null && !gem[x-1,y].isSpacial) {
 					gem[x, y].RandomGem(type);
 					gem[x-1, y].RandomGem(type);
 					isNewTwo = true;
 				}
 			} else if (y+1 < gColumn) {
-				if (!gem[x,y+1].isSpacial) {
+				if (gem[x,y+1] != null && !gem[x,y+1].isSpacial) {
 					gem[x, y].RandomGem(type);
 					gem[x,y+1].RandomGem(type);
 					isNewTwo = true;
 				}
 			} else if (y-1 >= 0) {
-				if (!gem[x,y-1].isSpacial) {
+				if (gem[x,y-1] != null && !gem[x,y-1].isSpacial) {
 					gem[x, y].RandomGem(type);
 					gem[x,y-1].RandomGem(type);
 					isNewTwo = true;
@@ -186,7 +184,7 @@ public class GemDestroyer : MonoBehaviour {
 		}
 		
 		if (!isNewTwo) {
-			RenewTwo();
+			GameObject.Find("Player").GetComponent<Player>().StartCoroutine("NewBoard");
 		} else {
 			isNoMove = false;
 			isKnow = false;
@@ -289,8 +287,7 @@ public class GemDestroyer : MonoBehaviour {
 			else break;
 		}
 		
-		// Bounded by column, not row; this only holds while the board is square.
-		for (int x = nx+1; x < column; x++ ) {
+		for (int x = nx+1; x < row; x++ ) {
 			if (newBoardGem[x,ny] == type) ctType++;
 			else break;
 		}
@@ -479,7 +476,7 @@ public class GemDestroyer : MonoBehaviour {
 	}
 	
 	public void RemoveDestoryList(Gem g) {
-		for (int x = 0; x < destroyGemList.Count; x++) {
+		for (int x = destroyGemList.Count-1; x >= 0; x--) {
 			if (destroyGemList[x].IndexOf(g) >= 0) destroyGemList.Remove(destroyGemList[x]);
 		}
 	}
@@ -738,8 +735,7 @@ public class GemDestroyer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Counts same-type neighbours of a cell; the right-hand side does not require isReady, unlike
-	/// the left.
+	/// Counts same-type ready neighbours of a cell.
 	/// </summary>
 	public int HorizontalCheck(string type, int xRef, int yRef) {
 		int ctType = 0;
@@ -756,7 +752,7 @@ public class GemDestroyer : MonoBehaviour {
 		
 		for (int y = yRef+1; y < column; y++ ) {
 			if (gem[xRef,y] != null) {
-				if (gem[xRef,y].type == type) {
+				if (gem[xRef,y].type == type && gem[xRef,y].isReady) {
 					ctType++;
 				} else break;
 			} else {
@@ -831,6 +827,7 @@ public class GemDestroyer : MonoBehaviour {
 	/// </summary>
 	public void GetRandomBomb() { // Get bomb
 		Gem t = GameObject.Find("Player").GetComponent<HintTimer>().FindCantPlay();
+		if (t == null) return;
 		t.isDestroy = true; //make it not to destroy
 		t.ChangeToColor(); //turn it to bomb
 	}

@@ -254,8 +254,7 @@ public class HintTimer : MonoBehaviour {
 
 	/// <summary>
 	/// Picks a random gem the held cat cannot swap with, skipping special, updating, destroying and
-	/// same-type gems. With no candidate it calls itself again on an unchanged board, so it never
-	/// returns.
+	/// same-type gems; null when there is none.
 	/// </summary>
 	public Gem FindCantPlay()
 	{
@@ -285,7 +284,7 @@ public class HintTimer : MonoBehaviour {
 		}
 		else
 		{
-			return FindCantPlay();
+			return null;
 		}
 	}
 }//End Class

@@ -85,9 +85,8 @@ public class Player : MonoBehaviour
 		isControl = false;
 		playerGem = null;
 
-		// Random.Range with ints excludes the upper bound, so rnd is 0 to 3 and the YellowCat case
-		// is never reached.
-		int rnd = Random.Range(0,4);
+		// Random.Range with ints excludes the upper bound, so rnd is 0 to 4, one for each colour.
+		int rnd = Random.Range(0,5);
 		switch(rnd)
 		{
 		case 0:

@@ -148,6 +148,8 @@ public class TutorialGem : MonoBehaviour {
 
 	public void PlayRandom(string color) {
 		gameObject.GetComponent<tk2dSpriteAnimator>().Play(type + "_random_destroy");
+		// An earlier bounce or random handler would otherwise run when this clip ends.
+		gameObject.GetComponent<tk2dSpriteAnimator>().AnimationCompleted = null;
 	}
 
 	/// <summary>
