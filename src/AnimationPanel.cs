@@ -79,8 +79,8 @@ public class AnimationPanel : MonoBehaviour {
 		destinationPoint = des;
 		Vector2 tempPoint;
 		float tempY = 0f;	
-		// up or down
-		if (des.y >= 0){
+		// up or down: the overshoot goes past the show point, away from the hide point's side
+		if (hideY < 0){
 			tempY = des.y + bounceOffSet;			
 		}else{
 			tempY = des.y - bounceOffSet;

@@ -49,9 +49,8 @@ public class FloatLabel : MonoBehaviour
 		{
 			if(isChanging)
 			{
-				// The step is the gap divided by speedSec, times speedSec and the frame time. With
-				// a gap of 100, speedSec 2 and a 0.1 s frame, offset is 50 and dt is 10, so it
-				// finishes in 0.5 s.
+				// The step is the gap times speedSec and the frame time. With a gap of 100,
+				// speedSec 2 and a 0.1 s frame, dt is 20, so it finishes in 0.5 s.
 				float dt = (offset * (Time.deltaTime * speedSec));
 				if(isIncrease)
 				{
@@ -137,7 +136,7 @@ public class FloatLabel : MonoBehaviour
 	public void UpdateValue()
 	{
 		float old = targetNum - currentNum;
-		offset = old / speedSec;
+		offset = old;
 
 		isChanging = true;
 	}

@@ -25,8 +25,8 @@ public class LevelPanelController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Gained experience is added at offset per second, so the whole gain takes about 1 /
-		// speedTime seconds.
+		// Gained experience is added at offset times speedTime per second, so the whole gain
+		// takes about 1 / speedTime seconds.
 		if(isStart) {
 			float value = offset * (Time.deltaTime * speedTime);
 			currentEXP += value;
@@ -57,7 +57,7 @@ public class LevelPanelController : MonoBehaviour {
 		exp = addEXP;
 		maxEXP =((lv * 2) -1) * 100;
 		currentEXP = maxEXP * currentPercent /100;
-		offset = exp / speedTime;
+		offset = exp;
 
 		isStart = true;
 	}

@@ -37,9 +37,9 @@ public class PriceNode : MonoBehaviour {
 		
 		
 		
-		// Prices with cents show two decimals: 1.5 shows 1.50, while 2 shows 2.
+		// Prices with cents show two decimals: 1.5 shows 1.50 and 0.99 shows 0.99, while 2 shows 2.
 		if(price - Mathf.Floor(price) > 0){
-			priceLabel.GetComponent< UILabel >().text = prefix_price + price.ToString("###,###.00") + postfix_price;
+			priceLabel.GetComponent< UILabel >().text = prefix_price + price.ToString("###,##0.00") + postfix_price;
 		}else{
 			priceLabel.GetComponent< UILabel >().text = prefix_price + price.ToString("###,###") + postfix_price;
 		}

@@ -74,7 +74,8 @@ public class ShowResult : MonoBehaviour {
 
 		yield return new WaitForSeconds (1);
 
-		// Adds a flat 100 to the coin total regardless of the coinReward value passed in.
+		// The coin label already counts the coins earned in the round; of the reward, only the flat
+		// 100 ResultController adds is left to show.
 		coinStatLabel.GetComponent<NumberLabel>().num = coinStatLabel.GetComponent<NumberLabel>().num + 100;
 		coinRewardLabel.GetComponent<NumberLabel>().num = 0;
 		

@@ -835,6 +835,13 @@ public class SoundController : MonoBehaviour {
         {
             StopStageBGM(false);
         }
+        // A fade-out still running, of the stage track or of this one, would silence the title
+        // track and then stop it.
+        if (isFadeOutBGM)
+        {
+            isFadeOutBGM = false;
+            currentBGMVolume = bgmVolume;
+        }
 
         // Does not restart a title track already playing.
         if (!titleBGM.GetComponent<AudioSource>().isPlaying && isBGMOn)
