@@ -1479,6 +1479,11 @@ public class GameController : MonoBehaviour
         SetInviteFriend(true);
         SetAds(false);
         SetMenu(false);
+        // With no friend to list the panel stays closed, so nothing would release the queue.
+        if (!isShowInviteFriend)
+        {
+            CanGetListPanel();
+        }
     }
     /// <summary>
     /// Releases the queue after the invite panel closes, like the other queued popups.

@@ -93,11 +93,12 @@ public class FacebookTests : IDisposable {
 	}
 
 	[Fact]
-	public void ANewPlayersLocalProgressReachesTheServerWhateverTheirNameHolds() {
-		string users = "{\"user\":\"1004\",\"users\":[{\"id\":\"1004\",\"name\":\"Dan #4 & Co\",\"friends\":[\"1001\"],\"plays\":false}," +
-			"{\"id\":\"1001\",\"name\":\"Ann Lee\",\"friends\":[\"1004\"],\"plays\":true}]}";
+	public void AFirstLoginWithoutFriendsReachesTheMenuAndTheServerTakesTheLocalProgressWhateverTheName() {
+		string users = "{\"user\":\"1004\",\"users\":[{\"id\":\"1004\",\"name\":\"Dan #4 & Co\",\"friends\":[],\"plays\":false}]}";
 		using (Session s = Start(Serve(users), "CompleteTutorial", "true", "coin", "50", "level", "3")) {
-			List<string> shows = s.Run("wait 2", "click StartButton", "wait 1", "click LoginFacebookButton", "wait 2", "click SkipInviteButton", "wait 1", "show");
+			// No friend to invite: the first login goes on to the menu.
+			List<string> shows = s.Run("wait 2", "click StartButton", "wait 1", "click LoginFacebookButton", "wait 2", "show");
+			Assert.Contains("[menuPanel]", shows[0]);
 			Assert.Contains("coinLabel: 50", shows[0]);
 			Assert.Contains("lvLabel: 3", shows[0]);
 		}
