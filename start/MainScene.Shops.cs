@@ -3,7 +3,7 @@ using System.Diagnostics;
 using UnityEngine;
 
 /// <summary>
-/// The shops (jobs 8, 9, 10): the heart shop's pack, the coin shop's five diamond-for-coin packs, the diamond
+/// The shops: the heart shop's pack, the coin shop's five diamond-for-coin packs, the diamond
 /// shop's five store packs and PaymentManager's product table, each shop's close button; and the device clock
 /// the game's timers read.
 /// </summary>

@@ -6,7 +6,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 14: PlayHaven placements and rewards, the rewarded-video chest, analytics, local notifications.</summary>
+/// <summary>PlayHaven placements and rewards, the rewarded-video chest, analytics, local notifications.</summary>
 public class AdsTests {
 
 	static readonly string[] Launch = { "wait 2", "click StartButton", "wait 3" };

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
-/// <summary>Job 1: launch offline, start screen, tutorial or menu, back from the background.</summary>
+/// <summary>Launch offline, start screen, tutorial or menu, back from the background.</summary>
 public class LaunchTests {
 
 	[Fact]

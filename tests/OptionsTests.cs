@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Xunit;
 
-/// <summary>Job 11: options (sound, music, language, Game Center), the back key; job 15: the socket test scene and the loaders.</summary>
+/// <summary>Options (sound, music, language, Game Center), the back key; the socket test scene and the loaders.</summary>
 public class OptionsTests {
 
 	static readonly string[] ToOptions = { "wait 2", "click StartButton", "wait 2", "click OptionButton" };

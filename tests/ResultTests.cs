@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 6, 7, 12: time up and the extra-time offer, the end of a round and its popups, rate and like.</summary>
+/// <summary>Time up and the extra-time offer, the end of a round and its popups, rate and like.</summary>
 public class ResultTests {
 
 	// The timer runs 17 s in; Auto-Play (seed 1) reaches 183,000 by the time-up at 77 s.

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 3-5: start a round from the power-up shop, play it by taps or Auto-Play, pause and leave it.</summary>
+/// <summary>Start a round from the power-up shop, play it by taps or Auto-Play, pause and leave it.</summary>
 public class RoundTests {
 
 	static readonly string[] Prefs = { "CompleteTutorial", "true", "coin", "5000", "diamond", "10", "level", "3" };

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-/// <summary>Jobs 8, 9, 10: hearts and their regeneration, the heart shop, the coin shop, the diamond shop.</summary>
+/// <summary>Hearts and their regeneration, the heart shop, the coin shop, the diamond shop.</summary>
 public class ShopTests {
 
 	static readonly string[] Menu = { "wait 2", "click StartButton", "wait 2" };

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 
-/// <summary>Job 2: the tutorial's first run, its replay from How to Play, skip, and the app backgrounded during it.</summary>
+/// <summary>The tutorial's first run, its replay from How to Play, skip, and the app backgrounded during it.</summary>
 public class TutorialTests {
 
 	static readonly string[] ToTheTutorial = { "wait 2", "click StartButton", "wait 2" };
