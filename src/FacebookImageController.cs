@@ -12,7 +12,6 @@ public class FacebookImageController : MonoBehaviour {
 	public bool isFristLoadFail = false;
 	private float t;
 	private string myUID = string.Empty;
-	private static Dictionary<string, int> dw;
 
 	// Use this for initialization
 	void Start () {	

@@ -19,8 +19,6 @@ public class ShareController : MonoBehaviour {
 	
 	private PlayerProfile pf;
 	
-	private static Dictionary<string, int> ea;
-	
 	// Use this for initialization
 	void Start () {	
 		pf = GameObject.Find("GameController").GetComponent<PlayerProfile>();

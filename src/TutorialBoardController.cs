@@ -19,7 +19,6 @@ public class TutorialBoardController : MonoBehaviour
     float newMarginY;
     public Block[,] block;
     public Spawner[] spawner;
-    private static Dictionary<string, int> ed;
     public string[,] preGemBoard;
     public bool repositionNow = false;
 

@@ -235,8 +235,6 @@ public class TutorialGem : MonoBehaviour {
 
 	bool isSpacial;
 
-	static Dictionary<string,int> dz;
-
 	CallBackMethod randomCallBack;
 
 	#endregion
