@@ -304,8 +304,8 @@ public class ServerRequest : MonoBehaviour {
 				gc.facebookLikePanel.GetComponent<FacebookLikeController>().GetRewardComplete();
 			}
 			
-			if(isGetPlayHevenReward){
-				isGetPlayHevenReward = false;
+			if(isGetPlayHavenReward){
+				isGetPlayHavenReward = false;
 				GameObject.Find("GameController").GetComponent<GameController>().HideLoadingMini();
 			}
 			
@@ -324,12 +324,12 @@ public class ServerRequest : MonoBehaviour {
 				gc.facebookLikePanel.GetComponent<FacebookLikeController>().GetRewardFail();
 			}
 			
-			if(isGetPlayHevenReward){
+			if(isGetPlayHavenReward){
 				// The flag stays true on failure so the "try again" action resends the same stored
 				// energy, coin and diamond amounts.
-				isGetPlayHevenReward = true;
+				isGetPlayHavenReward = true;
 				GameObject.Find("GameController").GetComponent<GameController>().HideLoadingMini();
-				GameObject.Find("GameController").GetComponent<GameController>().ShowError("Fail to get reward", "try again", PlayHeavenGetReward);
+				GameObject.Find("GameController").GetComponent<GameController>().ShowError("Fail to get reward", "try again", PlayHavenGetReward);
 			}
 		}
 	}
@@ -346,23 +346,23 @@ public class ServerRequest : MonoBehaviour {
 		}
 	}
 	
-	bool isGetPlayHevenReward = false;
-	private int playHevenEnergy = 0;
-	private int playHevenCoin = 0;
-	private int playHevenDiamond = 0;
+	bool isGetPlayHavenReward = false;
+	private int playHavenEnergy = 0;
+	private int playHavenCoin = 0;
+	private int playHavenDiamond = 0;
 	/// <summary>
-	/// Amounts are kept in fields so PlayHeavenGetReward can resend them unchanged on retry.
+	/// Amounts are kept in fields so PlayHavenGetReward can resend them unchanged on retry.
 	/// </summary>
 	public void OnPlayHavenReward(int energy, int coin, int diamond){
 		
-		isGetPlayHevenReward = true;
-		playHevenEnergy = energy;
-		playHevenCoin = coin;
-		playHevenDiamond = diamond;
+		isGetPlayHavenReward = true;
+		playHavenEnergy = energy;
+		playHavenCoin = coin;
+		playHavenDiamond = diamond;
 		
 		GameObject.Find("GameController").GetComponent<GameController>().ShowLoadingMini();
 		
-		PlayHeavenGetReward();
+		PlayHavenGetReward();
 		
 	}
 	
@@ -383,8 +383,8 @@ public class ServerRequest : MonoBehaviour {
 	
 	// Custom Methods
 	
-	void PlayHeavenGetReward(){		
-		Socket.RequestGetReward(playHevenEnergy, playHevenCoin, playHevenDiamond, OnGetReward);
+	void PlayHavenGetReward(){		
+		Socket.RequestGetReward(playHavenEnergy, playHavenCoin, playHavenDiamond, OnGetReward);
 	}
 	
 	public void LoadGetInfo(){

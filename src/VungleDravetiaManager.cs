@@ -60,7 +60,7 @@ public class VungleDravetiaManager : MonoBehaviour
 	public static void setSoundEnabled(bool status)
 	{
 		#if UNITY_EDITOR
-		Debug.LogWarning("AppAdsExploreAds for android is deactivated due to unstable. (can used in editor mode)");
+		Debug.LogWarning("Vungle for android is deactivated due to unstable. (can used in editor mode)");
 		#elif UNITY_IPHONE
 		#elif UNITY_ANDROID
 		VungleAndroid.setSoundEnabled(status);
