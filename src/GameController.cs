@@ -707,9 +707,9 @@ public class GameController : MonoBehaviour
         {
             if (PlayerPrefs.HasKey("CompleteTutorial"))
             {
-                string isComplete = PlayerPrefs.GetString("CompleteTutorial");
+                string storedValue = PlayerPrefs.GetString("CompleteTutorial");
                 // Any stored value other than exactly "true" counts as not complete.
-                if (isComplete == "true")
+                if (storedValue == "true")
                 {
                     return true;
                 }

@@ -268,7 +268,7 @@ public class GameTimer : MonoBehaviour {
         yield return new WaitForSeconds(0.5f);
 
         if (CanShowResult()){
-            bool isTicker = true;
+            bool isBoardSettled = true;
             bool isBreak = false;
 
             // Scans from the last row and column only to find whether any special gem remains; one
@@ -277,7 +277,7 @@ public class GameTimer : MonoBehaviour {
                 for (int y = gd.gColumn-1; y >= 0; y--) {
                     if (gd.gem[x,y] != null){
                         if (gd.gem[x,y].isSpacial == true){
-                            isTicker = false;
+                            isBoardSettled = false;
                             
                             NGUITools.SetActive(timeoutImage, false);
                             NGUITools.SetActive(lastBonusImage, true);
@@ -293,14 +293,14 @@ public class GameTimer : MonoBehaviour {
                     } else {
                         // An empty cell means the board is still refilling, so the result is not
                         // shown yet and detonation is tried instead.
-                        isTicker = false;
+                        isBoardSettled = false;
                     }
                 }
                 
                 if (isBreak == true) break;
             }
 
-            if (isTicker){
+            if (isBoardSettled){
                 StartCoroutine("ShowGameResult");
             } else {
                 StartCoroutine("PreformLastMeaw");
@@ -315,7 +315,7 @@ public class GameTimer : MonoBehaviour {
         yield return new WaitForSeconds(0.75f);
 
         if (CanShowResult()){
-            bool isTicker = true;
+            bool isBoardSettled = true;
             bool isBreak = false;
 
             // Destroys at most one special gem per pass, then restarts itself after 0.75 s so each
@@ -324,7 +324,7 @@ public class GameTimer : MonoBehaviour {
                 for (int y = 0; y <= gd.gColumn-1; y++) {
                     if (gd.gem[x,y] != null){
                         if (gd.gem[x,y].isSpacial == true){
-                            isTicker = false;
+                            isBoardSettled = false;
 
                             if (gd.gem[x,y].type == "Color"){
                                 GemStatic.soundController.PlayDestroy("random");
@@ -347,19 +347,19 @@ public class GameTimer : MonoBehaviour {
                     } else {
                         // An empty cell stops the scan and forces another pass, so the result
                         // waits until the board is full and holds no special gems.
-                        isTicker = false;
+                        isBoardSettled = false;
                         isBreak = true;
                         break;
                     }
                 }
 
                 if (isBreak == true){
-                    isTicker = false;
+                    isBoardSettled = false;
                     break;
                 }
             }
 
-            if (isTicker == false){
+            if (isBoardSettled == false){
                 StartCoroutine("PreformLastMeaw");
             } else {
                 StartCoroutine("ShowGameResult");

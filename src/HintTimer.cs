@@ -27,7 +27,7 @@ public class HintTimer : MonoBehaviour {
 	/// <summary>
 	/// Name of the last block that played the hint sound, so repeating the same hint stays silent.
 	/// </summary>
-	private string tempHint = string.Empty;
+	private string lastHintBlockName = string.Empty;
 
 	private int row
 	{
@@ -83,7 +83,7 @@ public class HintTimer : MonoBehaviour {
 		p = GameObject.Find("Player").GetComponent<Player>();
 		gd = GameObject.Find("Board").GetComponent<GemDestroyer>();
 
-		tempHint = string.Empty;
+		lastHintBlockName = string.Empty;
 		hintList = new List<Block>();
 	}
 
@@ -176,17 +176,17 @@ public class HintTimer : MonoBehaviour {
 				hintList.Add(blk);
 				blk.DisplayHint(true);
 
-				if(tempHint == string.Empty)
+				if(lastHintBlockName == string.Empty)
 				{
 					GemStatic.soundController.PlayHint();
-					tempHint = blk.name;
+					lastHintBlockName = blk.name;
 				}
 				else
 				{
-					if(blk.name != tempHint)
+					if(blk.name != lastHintBlockName)
 					{
 						GemStatic.soundController.PlayHint();
-						tempHint = blk.name;
+						lastHintBlockName = blk.name;
 					}
 				}
 			}

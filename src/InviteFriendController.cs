@@ -144,7 +144,7 @@ public class InviteFriendController : MonoBehaviour {
 	/// false when the list is empty.
 	/// </summary>
 	public bool UpdateInviteFriendList(){
-		int count = 0;
+		int shownCount = 0;
 		foreach(Transform child in inviteFriendGrid.transform){
 			Destroy(child.gameObject);
 		}
@@ -165,8 +165,8 @@ public class InviteFriendController : MonoBehaviour {
 					
 					inviteList.Add(temp);
 					
-					count += 1;
-					if(count >= listLimit) break;
+					shownCount += 1;
+					if(shownCount >= listLimit) break;
 				}
 			}
 			inviteFriendGrid.GetComponent<UIGrid>().repositionNow = true;

@@ -36,20 +36,20 @@ public class ScreenController : MonoBehaviour {
 		currentHeight = Screen.height;
 		// Width divided by height. For example, 768x1024 gives 0.75, and 640x1136 gives about
 		// 0.563.
-		float fitHeight = (float)currentWidth/(float)currentHeight;
+		float aspectRatio = (float)currentWidth/(float)currentHeight;
 		if(currentWidth<currentHeight)
 		{
-			if(fitHeight>0.745f && fitHeight<=0.755f)
+			if(aspectRatio>0.745f && aspectRatio<=0.755f)
 			{
 				Debug.Log("iPad Resolution");
 				SetFrontNGUI(1024, 1024, 1024);
 			}
-			else if(fitHeight>0.5525f && fitHeight<=0.5725f)
+			else if(aspectRatio>0.5525f && aspectRatio<=0.5725f)
 			{
 				Debug.Log("iPhone 5 Resolution");
 				SetFrontNGUI(1214, 1214, 1214);
 			}
-			else if(fitHeight>0.645f && fitHeight<=0.685f)
+			else if(aspectRatio>0.645f && aspectRatio<=0.685f)
 			{
 				Debug.Log("iPhone Resolution");
 				SetFrontNGUI(1024, 1024, 1024);

@@ -152,9 +152,9 @@ public class ServerRequest : MonoBehaviour {
 			// The button object is found by name, "SendHeartButton" plus the uid, so the button
 			// must exist in the scene with that exact name.
 			if(uid != string.Empty){
-				int peroid = GameObject.Find("SendHeartButton"+uid).GetComponent<SendHeartButton>().maxPeriod;
+				int maxPeriod = GameObject.Find("SendHeartButton"+uid).GetComponent<SendHeartButton>().maxPeriod;
 				GemStatic.gameController.HideLoadingMini();
-				GameObject.Find("SendHeartButton"+uid).GetComponent<SendHeartButton>().SetWaitTime(0, peroid);
+				GameObject.Find("SendHeartButton"+uid).GetComponent<SendHeartButton>().SetWaitTime(0, maxPeriod);
 				GameObject.Find("SendHeartButton"+uid).GetComponent<UIImageButton>().isEnabled = false;
 				
 			} else {
@@ -418,19 +418,19 @@ public class ServerRequest : MonoBehaviour {
 		if(jsons["levelup"] != null){
 			
 			PlayerProfile playerProfile = GemStatic.playerProfile;
-			PowerUpController powerUpProfile = GameObject.Find("GameController").GetComponent<PowerUpController>();
+			PowerUpController powerUpController = GameObject.Find("GameController").GetComponent<PowerUpController>();
 			
 			int lv = playerProfile.GetLv();
 			
 			// The last argument picks the unlocked power-up: 1 hint, 2 time, 3 frenzy, 4 double
 			// color bomb, -1 none. The first matching level wins if two unlock levels are equal.
-			if(lv == powerUpProfile.hintUnlockLv){
+			if(lv == powerUpController.hintUnlockLv){
 				gc.UpdateLevelUp(lv, true, 1, playerProfile.scoreBonusPercent,  1);
-			} else if (lv == powerUpProfile.timeUnlockLv){
+			} else if (lv == powerUpController.timeUnlockLv){
 				gc.UpdateLevelUp(lv, true, 1, playerProfile.scoreBonusPercent,  2);
-			} else if (lv == powerUpProfile.frenzyUnlockLv){
+			} else if (lv == powerUpController.frenzyUnlockLv){
 				gc.UpdateLevelUp(lv, true, 1, playerProfile.scoreBonusPercent,  3);
-			} else if (lv == powerUpProfile.doubleColorBombUnlockLv){
+			} else if (lv == powerUpController.doubleColorBombUnlockLv){
 				gc.UpdateLevelUp(lv, true, 1, playerProfile.scoreBonusPercent,  4);
 			} else {
 				gc.UpdateLevelUp(lv, false, 1, playerProfile.scoreBonusPercent, -1);
@@ -471,14 +471,14 @@ public class ServerRequest : MonoBehaviour {
 	public int UpdateDailyReward(string result){
 		// -1 means no daily reward in this reply; the caller gets the same value either way when
 		// the key is absent.
-		int price = -1; 
+		int rewardDay = -1; 
 		
 		IDictionary jsons = Json.Deserialize (result) as IDictionary;
 		
 		if(jsons != null && jsons["getreward"] != null){
-			price = GetScore(jsons["getreward"].ToString());
-			GemStatic.gameController.dailyRewardPanel.GetComponent<DailyRewardController>().UpdateReward(price);
-			return price;
+			rewardDay = GetScore(jsons["getreward"].ToString());
+			GemStatic.gameController.dailyRewardPanel.GetComponent<DailyRewardController>().UpdateReward(rewardDay);
+			return rewardDay;
 		} else {
 			return -1;
 		}
@@ -626,8 +626,8 @@ public class ServerRequest : MonoBehaviour {
 		if(jsons != null) {
 			
 			int period = 0;
-			// The list-wide send period is the default for every friend; a friend's own
-			// "sendenergyoffset" replaces only that friend's last period.
+			// The list-wide send period is every friend's default offset; a friend's own
+			// "sendenergyoffset" replaces only that friend's offset.
 			if(jsons["sendenergyperiod"] != null){
 				period = GetScore(jsons["sendenergyperiod"].ToString());
 			}
@@ -657,13 +657,13 @@ public class ServerRequest : MonoBehaviour {
 					}
 					debug += isSelf;
 					
-					int lastPeriod = period;
+					int offset = period;
 					if(data["sendenergyoffset"] != null){
-						lastPeriod = GetScore(data["sendenergyoffset"] as string);
+						offset = GetScore(data["sendenergyoffset"] as string);
 					}
-					debug += lastPeriod.ToString();
+					debug += offset.ToString();
 					
-					Score _score = new FriendScore(uid, name, score, isSelf, period, lastPeriod);
+					Score _score = new FriendScore(uid, name, score, isSelf, period, offset);
 					temp_list.Add(_score);
 				}
 					

@@ -686,17 +686,17 @@ public class Socket
 		if(PlayerManager.identifierType==IdentifierType.Facebook)
 		{
 			string publicKey=socketConnection.publicKey;
-			string[] recieverIDList=requestID.Split(',');
+			string[] requestIDList=requestID.Split(',');
 			WWWForm form=new WWWForm();
 			form.AddField("userId",PlayerManager.identifierID);
 			form.AddField("publicKey",publicKey);
 			form.AddField("hash",Socket.encodeToken(PlayerManager.identifierID+publicKey));
-			form.AddField("amount",recieverIDList.Length);
+			form.AddField("amount",requestIDList.Length);
 			WWW www=new WWW(Socket.url+Socket.redeemEnergyPath,form);
 			socketConnection.StartCoroutine("Connection",new SocketPackage(www,onRequestCompleted));
-			foreach(string reciever in recieverIDList)
+			foreach(string requestId in requestIDList)
 			{
-				RequestDeleteRequest(reciever);
+				RequestDeleteRequest(requestId);
 			}
 		}
 	}

@@ -23,9 +23,9 @@ namespace Dravetia
             get
             {
                 // Reminders default to on when the preference has never been set.
-                string isConnected = PlayerPrefs.GetString("isLocalNotification", "1");
+                string setting = PlayerPrefs.GetString("isLocalNotification", "1");
 
-                if (isConnected == "1")
+                if (setting == "1")
                     return true;
 
                 return false;
@@ -51,12 +51,12 @@ namespace Dravetia
             int period = int.Parse(JSONobject["period"].ToString());
             int offset = int.Parse(JSONobject["offset"].ToString());
 
-            int usesNext = 0;
-            // At or above max, usesNext stays 0, which ClearAndSetScheduled treats as no energy
+            int secondsToMaxEnergy = 0;
+            // At or above max, secondsToMaxEnergy stays 0, which ClearAndSetScheduled treats as no energy
             // reminder.
             if (currentEnergy < maxEnergy)
             {
-                usesNext = NextMaxEnergy(currentEnergy, maxEnergy, period, offset);
+                secondsToMaxEnergy = NextMaxEnergy(currentEnergy, maxEnergy, period, offset);
             }
 
             TimeSpan ts = new TimeSpan();
@@ -82,7 +82,7 @@ namespace Dravetia
             }
 
             // Daily and weekly reminders are only scheduled for Facebook-connected players.
-            ClearAndSetScheduled(usesNext, ts, PlayerManager.identifierType == IdentifierType.Facebook);
+            ClearAndSetScheduled(secondsToMaxEnergy, ts, PlayerManager.identifierType == IdentifierType.Facebook);
         }
 
 
