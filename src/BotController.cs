@@ -11,7 +11,7 @@ public class BotController : MonoBehaviour {
 	
 	private Player _player;
 	
-	private float w = 0;
+	private float elapsed = 0;
 	public float waitTime = 1;
 	
 	public Gem myGem {
@@ -38,10 +38,10 @@ public class BotController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (isPlay) {
-			w += Time.deltaTime;
-			if (w >= waitTime) {
+			elapsed += Time.deltaTime;
+			if (elapsed >= waitTime) {
 				// Subtracting keeps leftover time, so ticks stay on schedule at any frame rate.
-				w -= waitTime;
+				elapsed -= waitTime;
 				FindBestGem();
 			}
 		}
@@ -63,8 +63,8 @@ public class BotController : MonoBehaviour {
 	}
 	
 	public void FindBestGem() {
-		int A = -1;
-		int B = -1;
+		int bestX = -1;
+		int bestY = -1;
 		int point = 0;
 		// Scans from the far corner with strict greater-than, so on a tie the cell with the
 		// highest x, then y, wins.
@@ -74,14 +74,14 @@ public class BotController : MonoBehaviour {
 					int n = _player.gemDestroyer.NumSwap(myGem.type, x, y);
 					if (n > point) {
 						point = n;
-						A = x;
-						B = y;
+						bestX = x;
+						bestY = y;
 					}
 				}
 			}
 		}
 		if (point > 0) {
-			PlayAt(A,B);
+			PlayAt(bestX,bestY);
 		}
 	}
 }

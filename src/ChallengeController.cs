@@ -304,22 +304,22 @@ public class ChallengeController : MonoBehaviour {
     /// stays in view.
     /// </summary>
     private void GetTargetPosition(int offset) {
-        float j = -(offset * challengeListUIGrid.cellHeight);
-        targetClipRangeY = panelClip.y + j;
-        targetlocalPositionY = panelPos.y - j;
+        float offsetPosition = -(offset * challengeListUIGrid.cellHeight);
+        targetClipRangeY = panelClip.y + offsetPosition;
+        targetlocalPositionY = panelPos.y - offsetPosition;
     }
 
     /// <summary>
     /// Same target as GetTargetPosition, but jumps there at once for the start of play.
     /// </summary>
     private void IntialTargetPosition(int offset) {
-        float j = -(offset * challengeListUIGrid.cellHeight);
-        targetClipRangeY = panelClip.y + j;
-        targetlocalPositionY = panelPos.y - j;
+        float offsetPosition = -(offset * challengeListUIGrid.cellHeight);
+        targetClipRangeY = panelClip.y + offsetPosition;
+        targetlocalPositionY = panelPos.y - offsetPosition;
         currentClipRangeY = targetClipRangeY;
         currentlocalPositionY = targetlocalPositionY;
-        challengeListPanel.clipRange = new Vector4(panelClip.x, panelClip.y + j, panelClip.z, panelClip.w);
-        challengeListPanelObject.transform.localPosition = new Vector3(panelPos.x, panelPos.y - j, panelPos.z);
+        challengeListPanel.clipRange = new Vector4(panelClip.x, panelClip.y + offsetPosition, panelClip.z, panelClip.w);
+        challengeListPanelObject.transform.localPosition = new Vector3(panelPos.x, panelPos.y - offsetPosition, panelPos.z);
     }
 
     private void SetCurrentPosition() {

@@ -185,7 +185,7 @@ public class ColorCatBomb : Gem {
 	}
 	
 	/////////////// ColorCat Special!!!
-	public List<Gem> DestroyColor(string d_type) {	
+	public List<Gem> DestroyColor(string color) {	
 
 		GemDestroyer gemDestroyer = GemStatic.gemDestroyer;
 		
@@ -195,7 +195,7 @@ public class ColorCatBomb : Gem {
 		for (int y = gemDestroyer.gRow-1; y >= 0; y--) {
 			for(int x = gemDestroyer.gColumn-1; x >= 0; x--) {
 				if(gemDestroyer.gem[y,x] != null) {
-					if (gemDestroyer.gem[y,x].type == d_type) {
+					if (gemDestroyer.gem[y,x].type == color) {
 						
 						// Matched gems are pulled from the update list so the destroyer no longer
 						// processes them while they animate.

@@ -6,10 +6,10 @@ public class FacebookImage
 
 	public Texture mainTexture;
 
-	public FacebookImage(string id, Texture m)
+	public FacebookImage(string id, Texture texture)
 	{
 		uid = id;
 
-		mainTexture = m;
+		mainTexture = texture;
 	}
 }

@@ -468,9 +468,9 @@ public class GameTimer : MonoBehaviour {
         }
     }
 
-    public void StartTime(bool l)
+    public void StartTime(bool start)
     {
-        this.isStart = l;
+        this.isStart = start;
         t = 0.0f;
     }
 }

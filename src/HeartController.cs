@@ -300,8 +300,8 @@ public class HeartController: MonoBehaviour {
         }
     }
 
-    private void SetHeart(bool tt, GameObject heart) {
-        if (tt) {
+    private void SetHeart(bool isOn, GameObject heart) {
+        if (isOn) {
             heart.GetComponent<HeartNode>().SetHeart (true);
         } else {
             heart.GetComponent<HeartNode>().SetHeart (false);

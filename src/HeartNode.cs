@@ -18,8 +18,8 @@ public class HeartNode: MonoBehaviour {
     /// <summary>
     /// Exactly one of the on and off images is active at a time.
     /// </summary>
-    public void SetHeart(bool tt) {
-        if (tt) {
+    public void SetHeart(bool isOn) {
+        if (isOn) {
             NGUITools.SetActive (heart_on, true);
             NGUITools.SetActive (heart_off, false);
         } else {

@@ -9,7 +9,7 @@ public class NumberLabel : MonoBehaviour
 	int targetNum = 0;
 	int _currentNum = 0;
 	int offset = 0;
-	float d = 0;
+	float accumulated = 0;
 	bool isChanging = false;
     bool isStart = false;
 
@@ -92,16 +92,16 @@ public class NumberLabel : MonoBehaviour
         {
 		    if (isChanging)
 		    {
-			    // d accumulates fractional counts per frame; only whole steps are applied.
-			    d += offset * Time.deltaTime;
+			    // accumulated gathers fractional counts per frame; only whole steps are applied.
+			    accumulated += offset * Time.deltaTime;
 			
 			    if (isIncrease)
 			    {
-				    if (d >= 1)
+				    if (accumulated >= 1)
 				    {
 					    // Whole part only; the fraction carries to later frames.
-					    int i = Mathf.FloorToInt(d);
-					    d -= i;
+					    int i = Mathf.FloorToInt(accumulated);
+					    accumulated -= i;
 					
 					    // Clamping stops overshoot and ends the animation exactly on target.
 					    if (currentNum+i >= targetNum)
@@ -117,12 +117,12 @@ public class NumberLabel : MonoBehaviour
 			    }
 			    else
 			    {
-				    if (d <= -1)
+				    if (accumulated <= -1)
 				    {
-					    // For negative d FloorToInt rounds down, e.g. -2.3 gives -3, leaving d at
-					    // +0.7.
-					    int i = Mathf.FloorToInt(d);
-					    d -= i;
+					    // For a negative total FloorToInt rounds down, e.g. -2.3 gives -3, leaving accumulated
+					    // at +0.7.
+					    int i = Mathf.FloorToInt(accumulated);
+					    accumulated -= i;
 					
 					    if (currentNum+i <= targetNum)
 					    {
@@ -139,13 +139,13 @@ public class NumberLabel : MonoBehaviour
         }
         else
         {
-            d = 0;
+            accumulated = 0;
         }
 	}
 	
 	public void UpdateValue()
 	{
-		d = 0;
+		accumulated = 0;
 		int step = targetNum - currentNum;
 		
 		// Changes of 15 or less jump straight to the target instead of animating.

@@ -47,7 +47,7 @@ public class PlayHavenRequest : MonoBehaviour
         Socket.RequestPlayHavenVGP(purchase.productIdentifier, purchase.quantity, PlayHavenPurchaseManager.OnPurchaseWithPlayHavenVGPCompleted);
     }
 
-    public void OnRewardGiven(int requesrID, Reward reward)
+    public void OnRewardGiven(int requestId, Reward reward)
     {
         // Each reward name maps to one slot of energy, coin or diamond; other names are only
         // logged.

@@ -337,17 +337,17 @@ public class Player : MonoBehaviour
 		isControl = t;
 	}
 
-	public bool isHandColor(Gem gg)
+	public bool isHandColor(Gem gem)
 	{
-		if(gg.type == playerGem.type)
+		if(gem.type == playerGem.type)
 			return true;
 		else
 			return false;
 	}
 
-	public bool isHandColor(string t)
+	public bool isHandColor(string color)
 	{
-		if(t == playerGem.type)
+		if(color == playerGem.type)
 			return true;
 		else
 			return false;

@@ -69,9 +69,9 @@ public class SocketGUI : MonoBehaviourGUI
 		if (GUILayout.Button("Open Graph Powerups"))
 		{
 			// Each comma-separated powerup name becomes its own Open Graph request, four in all.
-			string ns = "powerup_hint,powerup_extendtime,powerup_claws,powerup_double";
-			string[] n = ns.Split(',');
-			foreach(string str in n)
+			string powerupList = "powerup_hint,powerup_extendtime,powerup_claws,powerup_double";
+			string[] powerups = powerupList.Split(',');
+			foreach(string str in powerups)
 			{
 				Socket.RequestTriggerPowerupOpenGraph(str);
 			}

@@ -38,8 +38,8 @@ public class StandaloneManager : MonoBehaviour
 
         // A first run with no stored time parses "now", so nothing has elapsed yet.
         var lastupdate = System.DateTime.Parse(PlayerPrefs.GetString("lastUpdate", System.DateTime.Now.ToString()));
-        var c = System.DateTime.Now;
-        System.TimeSpan timeDiff = c - lastupdate;
+        var now = System.DateTime.Now;
+        System.TimeSpan timeDiff = now - lastupdate;
         // Carried-over seconds from the last partial period are added, so progress is never lost
         // between calls.
         int diff = (int)timeDiff.TotalSeconds + offset;
@@ -70,7 +70,7 @@ public class StandaloneManager : MonoBehaviour
         PlayerPrefs.SetString("maxenergy", maxenergy.ToString());
         PlayerPrefs.SetString("offset", offset.ToString());
         // Writing "now" back makes the next call count only the time since this one.
-        PlayerPrefs.SetString("lastUpdate", c.ToString());
+        PlayerPrefs.SetString("lastUpdate", now.ToString());
     }
 
     public static string GetInfo()

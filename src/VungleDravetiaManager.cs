@@ -119,15 +119,15 @@ public class VungleDravetiaManager : MonoBehaviour
 	
 	public static int GetTime()
 	{
-		string tmpS = PlayerPrefs.GetString("vungleLastUpdate", "null");
-		if(tmpS == "null")
+		string lastUpdate = PlayerPrefs.GetString("vungleLastUpdate", "null");
+		if(lastUpdate == "null")
 		{
 			PlayerPrefs.SetString("vungleLastUpdate", System.DateTime.UtcNow.AddSeconds(-1 * period).ToString());
-			tmpS = System.DateTime.UtcNow.AddSeconds(-1 * period).ToString();
+			lastUpdate = System.DateTime.UtcNow.AddSeconds(-1 * period).ToString();
 		}
-		System.DateTime t1 = System.DateTime.Parse(tmpS);
-		System.DateTime t2 = System.DateTime.UtcNow;
-		System.TimeSpan timeDiff = t2 - t1;
+		System.DateTime lastUpdateTime = System.DateTime.Parse(lastUpdate);
+		System.DateTime now = System.DateTime.UtcNow;
+		System.TimeSpan timeDiff = now - lastUpdateTime;
 		int time = (int)timeDiff.TotalSeconds;
 		return time;
 	}
