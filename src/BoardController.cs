@@ -128,40 +128,35 @@ public class BoardController : MonoBehaviour
 				{
 				case "Green":
 				{
-					Gem g =null;
-					g = new GreenCat(block[r,c].gameObject.transform.position, block[r,c].gameObject.transform.rotation, this.gameObject);
+					Gem g = new GreenCat(block[r,c].gameObject.transform.position, block[r,c].gameObject.transform.rotation, this.gameObject);
 					block[r,c].GetGem(g);
 					g.currentBlock = block[r,c];
 					break;
 				}
 				case "Blue":
 				{
-					Gem g =null;
-					g = new BlueCat(block[r,c].gameObject.transform.position, block[r,c].gameObject.transform.rotation, this.gameObject);
+					Gem g = new BlueCat(block[r,c].gameObject.transform.position, block[r,c].gameObject.transform.rotation, this.gameObject);
 					block[r,c].GetGem(g);
 					g.currentBlock = block[r,c];
 					break;
 				}
 				case "Red":
 				{
-					Gem g =null;
-					g = new RedCat(block[r,c].gameObject.transform.position, block[r,c].gameObject.transform.rotation, this.gameObject);
+					Gem g = new RedCat(block[r,c].gameObject.transform.position, block[r,c].gameObject.transform.rotation, this.gameObject);
 					block[r,c].GetGem(g);
 					g.currentBlock = block[r,c];
 					break;
 				}
 				case "White":
 				{
-					Gem g =null;
-					g = new WhiteCat(block[r,c].gameObject.transform.position, block[r,c].gameObject.transform.rotation, this.gameObject);
+					Gem g = new WhiteCat(block[r,c].gameObject.transform.position, block[r,c].gameObject.transform.rotation, this.gameObject);
 					block[r,c].GetGem(g);
 					g.currentBlock = block[r,c];
 					break;
 				}
 				case "Yellow":
 				{
-					Gem g =null;
-					g = new YellowCat(block[r,c].gameObject.transform.position, block[r,c].gameObject.transform.rotation, this.gameObject);
+					Gem g = new YellowCat(block[r,c].gameObject.transform.position, block[r,c].gameObject.transform.rotation, this.gameObject);
 					block[r,c].GetGem(g);
 					g.currentBlock = block[r,c];
 					break;
@@ -505,6 +500,6 @@ public class BoardController : MonoBehaviour
 	/// <param name="c">C.</param>
 	public void FinishClaw (tk2dSpriteAnimator t, tk2dSpriteAnimationClip c)
 	{
-		NGUITools.SetActive (t.transform.transform.gameObject, false);
+		NGUITools.SetActive (t.transform.gameObject, false);
 	}
 }

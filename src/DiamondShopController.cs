@@ -121,12 +121,10 @@ public class DiamondShopController : MonoBehaviour {
 		Debug.Log("Result: " + result);
 		int increaseDiamond = 0;
 		var dict = Json.Deserialize(result) as IDictionary;
-		string buyStatus = string.Empty;
 		// The amount is credited only when the reply carries an "amount" key; int.Parse throws on
 		// a non-numeric value, which would leave the flag set and the loading indicator shown.
 		if (dict ["amount"] != null) {
-			buyStatus = dict ["amount"].ToString ();
-			increaseDiamond = int.Parse (buyStatus);
+			increaseDiamond = int.Parse (dict ["amount"].ToString ());
 			Debug.Log ("add Diamond:" + increaseDiamond);
 			GemStatic.playerProfile.AddDiamond (increaseDiamond);
 			GemStatic.playerProfile.ResetChangeDiamond ();

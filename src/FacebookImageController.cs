@@ -86,7 +86,7 @@ public class FacebookImageController : MonoBehaviour {
 		
 		if(www.error == null)
 		{		
-	        gameObject.GetComponent<UITexture>().mainTexture = (Texture) www.texture;
+	        gameObject.GetComponent<UITexture>().mainTexture = www.texture;
 			gameObject.GetComponent<UITexture>().shader = Shader.Find("Unlit/Transparent Colored");
 			
 			// Caches the texture under myUID, so other controllers showing the same id skip the

@@ -90,11 +90,9 @@ public class FloatLabel : MonoBehaviour
 		}
 		set
 		{
-			float newValue = value;
-
-			if(targetNum != newValue)
+			if(targetNum != value)
 			{
-				targetNum = newValue;
+				targetNum = value;
 				// isInstant applies to one assignment only, then turns itself off.
 				if(isInstant)
 				{
@@ -135,8 +133,7 @@ public class FloatLabel : MonoBehaviour
 
 	public void UpdateValue()
 	{
-		float old = targetNum - currentNum;
-		offset = old;
+		offset = targetNum - currentNum;
 
 		isChanging = true;
 	}

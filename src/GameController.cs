@@ -772,8 +772,7 @@ public class GameController : MonoBehaviour
         }
         set
         {
-            bool isComplete = value;
-            if (isComplete)
+            if (value)
             {
                 PlayerPrefs.SetString("CompleteTutorial", "true");
             }

@@ -252,8 +252,7 @@ public class GemDestroyer : MonoBehaviour {
 	/// True when the type at x,y would join at least two same-type cells in a row or a column.
 	/// </summary>
 	private bool isBomb(string[,] newBoardGem,string type, int x, int y) {
-		int numType = 0;
-		numType = HorizontalCheck(newBoardGem,type,x,y) + VerticalCheck(newBoardGem,type,x,y);
+		int numType = HorizontalCheck(newBoardGem,type,x,y) + VerticalCheck(newBoardGem,type,x,y);
 		if (numType > 0) return true;
 		return false;
 	}

@@ -27,13 +27,11 @@ public class NumberLabel : MonoBehaviour
             return targetNum;
         }
         set {
-            int newNum = value;
-
             // Assigning the value already targeted does nothing, so isInstant stays armed until a
             // real change.
-            if (targetNum != newNum)
+            if (targetNum != value)
             {
-                targetNum = newNum;
+                targetNum = value;
 
                 if (isInstant)
                 {

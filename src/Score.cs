@@ -28,11 +28,10 @@ public abstract class Score {
 			return this._rank;
 		}
 		set {
-			int newValue = value;
 			// Zero or negative values are ignored and the previous rank stays, so an unset rank
 			// remains 0.
-			if (newValue > 0) {
-				this._rank = newValue;
+			if (value > 0) {
+				this._rank = value;
 			}
 		}
 	}

@@ -32,8 +32,7 @@ public class FriendScore : Score {
 		// The remaining wait is the period minus the offset, in seconds. For example, 3600 - 600
 		// gives 3000 s, which shows as 50:00. A result of zero or less makes the button sendable
 		// at once.
-		int period = sendEnergyPeriod-sendEnergyOffset;
-		sendHeartButton.SetWaitTime(0, period);
+		sendHeartButton.SetWaitTime(0, sendEnergyPeriod-sendEnergyOffset);
 	}
 
 	/// <summary>

@@ -50,7 +50,7 @@ public class StandaloneManager : MonoBehaviour
             {
                 // For example, 1000 s with period 480 gives 2 points, which is then capped at
                 // maxenergy.
-                currentenergy += (int)diff / period;
+                currentenergy += diff / period;
                 if (currentenergy > maxenergy)
                 {
                     currentenergy = maxenergy;
@@ -58,7 +58,7 @@ public class StandaloneManager : MonoBehaviour
             }
 
             // Only the remainder carries over; 1000 s leaves an offset of 40.
-            offset = (int)diff % period;
+            offset = diff % period;
         }
         else
         {
@@ -211,7 +211,7 @@ public class StandaloneManager : MonoBehaviour
         float currentLevelExp = (2 * level - 1) * expPerGame;
         // Stored progress is a percent of the level, rounded up. At level 2, 40% plus 150 gained
         // gives 120+150=270.
-        float currentExp = (float)(currentLevelExp * Mathf.Ceil(float.Parse(myscore["percent"])) / 100f) + expGain;
+        float currentExp = currentLevelExp * Mathf.Ceil(float.Parse(myscore["percent"])) / 100f + expGain;
 
         // Only one level can be gained per call; leftover XP past the next level shows as a
         // percent over 100.

@@ -128,7 +128,6 @@ public class VungleDravetiaManager : MonoBehaviour
 		System.DateTime lastUpdateTime = System.DateTime.Parse(lastUpdate);
 		System.DateTime now = System.DateTime.UtcNow;
 		System.TimeSpan timeDiff = now - lastUpdateTime;
-		int time = (int)timeDiff.TotalSeconds;
-		return time;
+		return (int)timeDiff.TotalSeconds;
 	}
 }

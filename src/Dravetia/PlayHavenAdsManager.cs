@@ -63,9 +63,7 @@ namespace Dravetia
 
             TimeSpan timeSpan = dateTimeCurrent - dateTimeSave;
 
-            int sec = (int)timeSpan.TotalSeconds;
-
-            return sec;
+            return (int)timeSpan.TotalSeconds;
         }
 
     }
