@@ -35,7 +35,7 @@ public class LevelPanelController : MonoBehaviour {
 			// threshold is dropped when the bar restarts at zero.
 			if(currentEXP >= maxEXP) {
 				lv += 1;
-				maxEXP = ((lv * 2) -1) * 100;
+				maxEXP = ((lv * 2) -1) * StandaloneManager.expPerGame;
 				currentEXP = 0;
 			}
 			UpdatePercentBar();
@@ -55,7 +55,7 @@ public class LevelPanelController : MonoBehaviour {
 		lv = playerProfile.GetLv();
 		currentPercent = playerProfile.playerPercentLv;
 		exp = addEXP;
-		maxEXP =((lv * 2) -1) * 100;
+		maxEXP =((lv * 2) -1) * StandaloneManager.expPerGame;
 		currentEXP = maxEXP * currentPercent /100;
 		offset = exp;
 
