@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The game scene: every object the scripts find by name, the components each carries, the inspector
 /// references and values their code reads, the buttons and the prefabs. Art is blank; no layout beyond what
-/// a job reads. The board and round parts are in MainScene.Board.cs, the tutorial in MainScene.Tutorial.cs.
+/// the scripts read. The board and round parts are in MainScene.Board.cs, the tutorial in MainScene.Tutorial.cs.
 /// </summary>
 public partial class MainScene {
 
@@ -88,8 +88,7 @@ public partial class MainScene {
 		Panel("boardPlayPanel");
 		Panel("coinShopPanel", slide, typeof(CoinShopController));
 		Panel("dailyRewardPanel", slide, typeof(DailyRewardController));
-		GameObject diamondShop = Panel("diamondShopAndroidPanel", slide, typeof(DiamondShopController));
-		gc.diamondShopPanel = diamondShop;
+		gc.diamondShopPanel = Panel("diamondShopAndroidPanel", slide, typeof(DiamondShopController));
 		GameObject error = Panel("errorPanel", typeof(ErrorController));
 		SceneBuilder.Set(error.GetComponent<ErrorController>(), "errorPanel", error);
 		Panel("extraTimePanel", slide);

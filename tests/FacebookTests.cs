@@ -131,7 +131,7 @@ public class FacebookTests : IDisposable {
 			List<string> shows = s.Run("wait 2", "show", "click errorButton", "wait 1", "show");
 			Assert.Contains("[errorPanel]", shows[0]);
 			Assert.Contains(message, shows[0]);
-			Assert.DoesNotContain(opened, s.Output.Split("--- show ---")[0]);
+			Assert.DoesNotContain(opened, s.Output.Split(Runner.ShowBegin)[0]);
 			Assert.Contains(opened, s.Output);
 			Assert.DoesNotContain("[errorPanel]", shows[1]);
 		}

@@ -44,7 +44,7 @@ public class OptionsTests {
 	[Fact]
 	public void GameCenterButtonShowsTheScoreReportedAfterSignInAndResetClearsAchievements() {
 		using (Session s = new Session("CompleteTutorial", "true")) {
-			s.Scene = "SocketTest";
+			s.Scene = Scenes.SocketTest;
 			s.Run("gui Socket Init", "gui Request Send Score", "click LoadGameButton", ToOptions, "click GameCenterButton", "click ResetGameCenterButton");
 			Assert.Contains("Leaderboard UI: swapcats 500", s.Output);
 			Assert.Contains("Achievements reset", s.Output);
@@ -54,7 +54,7 @@ public class OptionsTests {
 	[Fact]
 	public void BootLoadsTheSocketTestSceneWhoseButtonsAnswerOfflineAndLoadTheGame() {
 		using (Session s = new Session()) {
-			s.Scene = "Boot";
+			s.Scene = Scenes.Boot;
 			List<string> shows = s.Run("wait 0.5", "show", "gui Request Get Info", "gui Request Play Game", "click LoadGameButton", "wait 2", "show");
 			Assert.Contains("Request Play Game", shows[0]);
 			Assert.Contains("Success : {\"currentenergy\":\"5\"", s.Output);

@@ -15,7 +15,7 @@ public sealed class Session : IDisposable {
 	public readonly string PrefsFile = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 	public string Output = string.Empty;
 	public int Seed = 1;
-	public string Scene = "Main";
+	public string Scene = Scenes.Main;
 	/// <summary>Environment variables the start runs with (GAME_SERVER_URL, GAME_FB_DATA).</summary>
 	public readonly Dictionary<string, string> Environment = new Dictionary<string, string>();
 

@@ -50,10 +50,9 @@ public class tk2dSpriteAnimator : MonoBehaviour {
 			return;
 		}
 		mPlaying = false;
-		tk2dSpriteAnimationClip clip = mClip;
 		Action<tk2dSpriteAnimator, tk2dSpriteAnimationClip> completed = AnimationCompleted;
 		if (completed != null) {
-			completed(this, clip);
+			completed(this, mClip);
 		}
 	}
 }
